@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the named clip from Sounds once and removes its object when finished.
+/// </summary>
+public class Play_My_Sound : MonoBehaviour {
+
+	public string sound_name;
+	private AudioSource audio_s;
+	private AudioClip audio_c;
+
+	// Use this for initialization
+	void Start () {
+		audio_s = gameObject.AddComponent <AudioSource>();
+		audio_c = Resources.Load<AudioClip> ("Sounds/" + sound_name);
+		
+		audio_s.clip = audio_c;
+		
+		audio_s.Play();
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// The object is only destroyed while game sound is on, so with sound off it is kept.
+		if(!audio_s.isPlaying && ApplicationModel.game_sound)
+		{
+			UnityEngine.Object.Destroy(gameObject);
+		}
+	
+	}//end of update
+
+}//eend of play my sound
