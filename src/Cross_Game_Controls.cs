@@ -415,7 +415,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 						// The host sends the chosen settings every frame while the game has not
 						// started, so the remote side sees them as soon as it connects.
 						if (!single_player && ApplicationModel.hosting_network_game){
-							network_sync.Send_Game_Type(sliders_per_game, points_per_game, shuffleboard, crossboard);
+							network_sync.Send_Game_Type(sliders_per_game, points_per_game, shuffleboard, crossboard, angleboard);
 						}
 					}
 					
@@ -432,6 +432,8 @@ public class Cross_Game_Controls : MonoBehaviour {
 							shuffleboard = network_sync.set_shuffle_game;
 							crossboard = network_sync.set_cross_game;
 							angleboard = network_sync.set_angle_game;
+							// No computer opponent to choose on the joining side
+							opponent_level = 0;
 							
 						}
 					}
@@ -938,7 +940,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 			
 			load_slider.GetComponent<Cross_Slider_Controller>().shuffle_game = shuffleboard;
 			load_slider.GetComponent<Cross_Slider_Controller>().cross_game = crossboard;
-			load_slider.GetComponent<Cross_Slider_Controller>().demolition_game = demolitionboard;
+			load_slider.GetComponent<Cross_Slider_Controller>().demolition_game = demolition_game;
 			load_slider.GetComponent<Cross_Slider_Controller>().angle_game = angleboard;
 			load_slider.GetComponent<Cross_Slider_Controller>().opponent_level = opponent_level;
 			load_slider.GetComponent<Cross_Slider_Controller>().bounce_game = bounceboard;
@@ -957,7 +959,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 			
 			load_slider.GetComponent<Cross_Slider_Controller>().shuffle_game = shuffleboard;
 			load_slider.GetComponent<Cross_Slider_Controller>().cross_game = crossboard;
-			load_slider.GetComponent<Cross_Slider_Controller>().demolition_game = demolitionboard;
+			load_slider.GetComponent<Cross_Slider_Controller>().demolition_game = demolition_game;
 			load_slider.GetComponent<Cross_Slider_Controller>().angle_game = angleboard;
 			load_slider.GetComponent<Cross_Slider_Controller>().opponent_level = opponent_level;
 			load_slider.GetComponent<Cross_Slider_Controller>().bounce_game = bounceboard;
@@ -997,7 +999,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 			
 			load_slider.GetComponent<Cross_Slider_Controller>().shuffle_game = shuffleboard;
 			load_slider.GetComponent<Cross_Slider_Controller>().cross_game = crossboard;
-			load_slider.GetComponent<Cross_Slider_Controller>().demolition_game = demolitionboard;
+			load_slider.GetComponent<Cross_Slider_Controller>().demolition_game = demolition_game;
 			load_slider.GetComponent<Cross_Slider_Controller>().angle_game = angleboard;
 			load_slider.GetComponent<Cross_Slider_Controller>().opponent_level = opponent_level;
 			load_slider.GetComponent<Cross_Slider_Controller>().bounce_game = bounceboard;
@@ -1016,7 +1018,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 			
 			load_slider.GetComponent<Cross_Slider_Controller>().shuffle_game = shuffleboard;
 			load_slider.GetComponent<Cross_Slider_Controller>().cross_game = crossboard;
-			load_slider.GetComponent<Cross_Slider_Controller>().demolition_game = demolitionboard;
+			load_slider.GetComponent<Cross_Slider_Controller>().demolition_game = demolition_game;
 			load_slider.GetComponent<Cross_Slider_Controller>().angle_game = angleboard;
 			load_slider.GetComponent<Cross_Slider_Controller>().opponent_level = opponent_level;
 			load_slider.GetComponent<Cross_Slider_Controller>().bounce_game = bounceboard;
@@ -2056,6 +2058,25 @@ public class Cross_Game_Controls : MonoBehaviour {
 			else
 			{
 				PlayerPrefs.SetInt("AngleLevel" , 0);
+				PlayerPrefs.Save();
+			}
+		}
+		else if (bounceboard)
+		{
+			if (PlayerPrefs.HasKey("BounceLevel"))
+			{
+				int temp_level = PlayerPrefs.GetInt("BounceLevel");
+
+				Unlock_SP_Achievements(temp_level);
+
+				temp_level++;
+
+				PlayerPrefs.SetInt("BounceLevel" , temp_level);
+				PlayerPrefs.Save();
+			}
+			else
+			{
+				PlayerPrefs.SetInt("BounceLevel" , 0);
 				PlayerPrefs.Save();
 			}
 		}

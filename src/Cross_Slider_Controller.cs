@@ -399,6 +399,9 @@ public class Cross_Slider_Controller : MonoBehaviour {
 							ApplicationModel.wait_for_screen_message = true;
 							//Avoids 2 screen messages at the same time.
 							ApplicationModel.wait_for_screen_message = false;
+							if (ApplicationModel.post_puck_messages) {
+								Print_Comment ();
+							}
 							network_game_controls.next_slider = true;
 							network_game_controls.new_throw = true; 
 									

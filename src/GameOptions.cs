@@ -19,15 +19,19 @@ public class GameOptions : MonoBehaviour {
 		// the scene makes these lookups fail.
 		es = GameObject.Find ("EventSystem").GetComponent<EventSystem> ();
 
+		on1 = GameObject.Find ("On1").GetComponent<Button>();
 		on2 = GameObject.Find ("On2").GetComponent<Button>();
 		on3 = GameObject.Find ("On3").GetComponent<Button>();
 		on5 = GameObject.Find ("On5").GetComponent<Button>();
+		off1 = GameObject.Find ("Off1").GetComponent<Button>();
 		off2 = GameObject.Find ("Off2").GetComponent<Button>();
 		off3 = GameObject.Find ("Off3").GetComponent<Button>();
 		off5 = GameObject.Find ("Off5").GetComponent<Button>();
 
 		Debug.Log ("Setting clicks");
 
+		on1.onClick.AddListener (()=>{On1_Toggle();});
+		off1.onClick.AddListener (()=>{Off1_Toggle();});
 		on2.onClick.AddListener (()=>{On2_Toggle();});
 		off2.onClick.AddListener (()=>{Off2_Toggle();});
 		on3.onClick.AddListener (()=>{On3_Toggle();});
@@ -43,6 +47,26 @@ public class GameOptions : MonoBehaviour {
 			PlayerPrefs.Save ();
 		}
 		message_state = PlayerPrefs.GetInt ("PostPuckMessages");
+
+		if (message_state == 0) { //second option selected
+			ColorBlock cb = on1.colors;
+			cb.colorMultiplier = 5f;
+			on1.colors = cb;
+			on1_state = false;
+			off1_state = true;
+			ColorBlock cb1 = off1.colors;
+			cb1.colorMultiplier = 1f;
+			off1.colors = cb1;
+		} else { //first option selected
+			ColorBlock cb = on1.colors;
+			cb.colorMultiplier = 1f;
+			on1.colors = cb;
+			on1_state = true;
+			off1_state = false;
+			ColorBlock cb1 = off1.colors;
+			cb1.colorMultiplier = 5f;
+			off1.colors = cb1;
+		}
 		//sound
 		if (!PlayerPrefs.HasKey ("GameSound")) {
 			// Sound defaults to on (1). A stored 0 selects the Off button below.

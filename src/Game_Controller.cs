@@ -36,7 +36,7 @@ public class Game_Controller : MonoBehaviour {
 	private Main_Menu_Controls main_menu;
 
 	void Start () {
-		main_menu = GameObject.Find ("Main_Menu").GetComponent<Main_Menu_Controls> ();
+		main_menu = GameObject.Find ("MainMenuControls").GetComponent<Main_Menu_Controls> ();
 
 		// 2 pucks per side × 2 players = 4 pucks per round, which sizes every per-round array.
 		round_slider_count = sliders_per_game * players;

@@ -9,7 +9,7 @@ public class Multiplayer_Host : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Debug.Log (SystemInfo.deviceName);
-		main_menu = GameObject.Find("Main_Menu").GetComponent<Main_Menu_Controls>();
+		main_menu = GameObject.Find("MainMenuControls").GetComponent<Main_Menu_Controls>();
 	}
 	
 	// Update is called once per frame

@@ -18,7 +18,7 @@ public class Multiplayer_Join : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		current_hosts = -1;
-		main_menu = GameObject.Find("Main_Menu").GetComponent<Main_Menu_Controls>();
+		main_menu = GameObject.Find("MainMenuControls").GetComponent<Main_Menu_Controls>();
 		host_panel = GameObject.Find("HostsPanel");
 		host_list = GameObject.Find("HostsList").GetComponent<Canvas>();
 		//Initially hide it

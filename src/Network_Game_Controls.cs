@@ -44,7 +44,7 @@ public class Network_Game_Controls : MonoBehaviour {
 	void Start () {
 		network_sync = GameObject.Find("Network_Sync").GetComponent<Network_Sync_Control>();
 		Debug.Log ("Network Game Started");
-		main_menu = GameObject.Find("Main_Menu").GetComponent<Main_Menu_Controls>();
+		main_menu = GameObject.Find("MainMenuControls").GetComponent<Main_Menu_Controls>();
 
 		// With 5 sliders and 2 players a round holds 10 pucks, which sizes every per-puck array
 		// below.

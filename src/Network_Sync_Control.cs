@@ -466,9 +466,9 @@ public class Network_Sync_Control : MonoBehaviour {
 		display_message = true;
 	}//end of display remote message
 	
-	public void Send_Game_Type(int pucks_per_round, int score_per_game, bool shufflegame, bool crossgame)
+	public void Send_Game_Type(int pucks_per_round, int score_per_game, bool shufflegame, bool crossgame, bool anglegame)
 	{
-		networkView.RPC ("Get_Game_Type", RPCMode.OthersBuffered, pucks_per_round, score_per_game, shufflegame, crossgame);
+		networkView.RPC ("Get_Game_Type", RPCMode.OthersBuffered, pucks_per_round, score_per_game, shufflegame, crossgame, anglegame);
 	}//end of send correct game 
 	
 	[RPC]

@@ -6,12 +6,18 @@ public class Zone2_Script : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider col) {
 		if (col.name.StartsWith("Blue") ||  col.name.StartsWith("Red")) {
-			col.gameObject.GetComponent<Cross_Slider_Controller>().cross_score_2 = true; 
+			if (col.gameObject.GetComponent<Cross_Slider_Controller>() != null)
+				col.gameObject.GetComponent<Cross_Slider_Controller>().cross_score_2 = true; 
+			else
+				col.gameObject.GetComponent<Slider_Controller>().zone2 = true;
 		}
 	}
 	void OnTriggerExit (Collider col) {
 		if (col.name.StartsWith("Blue") ||  col.name.StartsWith("Red")) {
-			col.gameObject.GetComponent<Cross_Slider_Controller>().cross_score_2 = false; 
+			if (col.gameObject.GetComponent<Cross_Slider_Controller>() != null)
+				col.gameObject.GetComponent<Cross_Slider_Controller>().cross_score_2 = false; 
+			else
+				col.gameObject.GetComponent<Slider_Controller>().zone2 = false;
 		}
 	}
 }

@@ -3,7 +3,10 @@ using UnityEngine;
 public class Zone3_Script : MonoBehaviour {
 	void OnTriggerEnter(Collider col) {
 		if (col.name.StartsWith("Blue") ||  col.name.StartsWith("Red")) {
-			col.gameObject.GetComponent<Cross_Slider_Controller>().cross_score_3 = true; 
+			if (col.gameObject.GetComponent<Cross_Slider_Controller>() != null)
+				col.gameObject.GetComponent<Cross_Slider_Controller>().cross_score_3 = true; 
+			else
+				col.gameObject.GetComponent<Slider_Controller>().zone3 = true;
 		}
 	}
 	/// <summary>
@@ -11,7 +14,10 @@ public class Zone3_Script : MonoBehaviour {
 	/// </summary>
 	void OnTriggerExit (Collider col) {
 		if (col.name.StartsWith("Blue") ||  col.name.StartsWith("Red")) {
-			col.gameObject.GetComponent<Cross_Slider_Controller>().cross_score_3 = false; 
+			if (col.gameObject.GetComponent<Cross_Slider_Controller>() != null)
+				col.gameObject.GetComponent<Cross_Slider_Controller>().cross_score_3 = false; 
+			else
+				col.gameObject.GetComponent<Slider_Controller>().zone3 = false;
 		}
 	}
 }
