@@ -32,13 +32,7 @@ public static class Program
 				shown = game.count_index;
 				Console.WriteLine(Score_Line());
 			}
-			Cross_Slider_Controller puck = game.count_index >= 0 && game.count_index < game.round_slider_count ? game.sliders_in_play[game.count_index] : null;
-			if (puck != null && puck.my_player_number == 1 && puck.active_counter && puck.stop_counter == 0
-				&& puck.GetComponent<Rigidbody>().velocity.magnitude == 0f && !ApplicationModel.wait_for_screen_message)
-			{
-				Vector3 start = puck.transform.position;
-				Scenes.Flick(new Vector3(start.x, start.y, -6.95f), new Vector3(start.x, start.y, -6.40f));
-			}
+			Scenes.Throw_For_Player(game);
 		}
 		if (Application.loadedLevelName != "VictoryPuck") return 1;
 		Scenes.Step(2);

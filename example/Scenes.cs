@@ -79,6 +79,20 @@ public static class Scenes
 		Input.touches = new Touch[0];
 	}
 
+	/// <summary>
+	/// When the player's puck waits on its run in a board game, flicks it up the run and reports
+	/// whether it did.
+	/// </summary>
+	public static bool Throw_For_Player(Cross_Game_Controls game)
+	{
+		Cross_Slider_Controller puck = game.count_index >= 0 && game.count_index < game.sliders_in_play.Length ? game.sliders_in_play[game.count_index] : null;
+		if (puck == null || puck.my_player_number != 1 || !puck.active_counter || puck.stop_counter != 0
+			|| puck.GetComponent<Rigidbody>().velocity.magnitude != 0f || ApplicationModel.wait_for_screen_message) return false;
+		Vector3 start = puck.transform.position;
+		Flick(new Vector3(start.x, start.y, -6.8f), new Vector3(start.x, start.y, -6.4f));
+		return true;
+	}
+
 	static void Touch_At(Vector3 world, TouchPhase phase)
 	{
 		Input.touches = new[] { new Touch { position = Camera.main.WorldToScreenPoint(world), phase = phase } };
@@ -159,7 +173,7 @@ public static class Scenes
 
 		var main_menu = Make("Main_Menu");
 		Add<Canvas>(main_menu);
-		Add<AudioSource>(main_menu);
+		Add<AudioSource>(main_menu).clip = Resources.Load<AudioClip>("Sounds/MenuMusic");
 		Add<CanvasGroup>(main_menu);
 		Make("Editor", main_menu);
 		Button_Object("Achievements", main_menu);

@@ -10,10 +10,12 @@ using Xunit;
 /// <summary>Each test starts the program afresh: the engine emptied and the game's statics at their start values.</summary>
 public abstract class Game_Test
 {
+	static readonly Dictionary<FieldInfo, object> start_values = typeof(ApplicationModel).GetFields(BindingFlags.Public | BindingFlags.Static).ToDictionary(f => f, f => f.GetValue(null));
+
 	protected Game_Test()
 	{
 		Scenes.Register();
-		typeof(ApplicationModel).TypeInitializer.Invoke(null, null);
+		foreach (var pair in start_values) pair.Key.SetValue(null, pair.Value);
 		UnityEngine.Debug.quiet = true;
 		UnityEngine.Random.InitState(7);
 	}
