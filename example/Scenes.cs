@@ -85,12 +85,20 @@ public static class Scenes
 	/// </summary>
 	public static bool Throw_For_Player(Cross_Game_Controls game)
 	{
-		Cross_Slider_Controller puck = game.count_index >= 0 && game.count_index < game.sliders_in_play.Length ? game.sliders_in_play[game.count_index] : null;
-		if (puck == null || puck.my_player_number != 1 || !puck.active_counter || puck.stop_counter != 0
-			|| puck.GetComponent<Rigidbody>().velocity.magnitude != 0f || ApplicationModel.wait_for_screen_message) return false;
+		Cross_Slider_Controller puck = Players_Puck(game);
+		if (puck == null) return false;
 		Vector3 start = puck.transform.position;
 		Flick(new Vector3(start.x, start.y, -6.8f), new Vector3(start.x, start.y, -6.4f));
 		return true;
+	}
+
+	/// <summary>The player's puck waiting on its run to be thrown, if there is one.</summary>
+	public static Cross_Slider_Controller Players_Puck(Cross_Game_Controls game)
+	{
+		Cross_Slider_Controller puck = game.count_index >= 0 && game.count_index < game.sliders_in_play.Length ? game.sliders_in_play[game.count_index] : null;
+		if (puck == null || puck.my_player_number != 1 || !puck.active_counter || puck.stop_counter != 0
+			|| puck.GetComponent<Rigidbody>().velocity.magnitude != 0f || ApplicationModel.wait_for_screen_message) return null;
+		return puck;
 	}
 
 	static void Touch_At(Vector3 world, TouchPhase phase)
