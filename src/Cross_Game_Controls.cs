@@ -1599,7 +1599,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 		if (challenge_marker != "*"){
 		
 			// A target of -1 disables that zone's condition. Once set, each check flag stays true
-			// until the object is rebuilt; Reset_Challenge does not clear them.
+			// until Reset_Challenge clears it.
 			if (Challenge_Count_Zone(1) >= int.Parse(challenge_z1) || int.Parse(challenge_z1) == -1){
 				z1_check = true;
 			}
@@ -1664,6 +1664,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 		next_slider = true;
 		game_over = false;
 		round_finished = false;
+		z1_check = z2_check = z3_check = z4_check = z5_check = knockout_check = false;
 		
 		// Counters go back to -1 so the next puck request raises them to the first free slot, as
 		// at the start.
