@@ -173,7 +173,7 @@ public class Dutchboard_Game_Controls : MonoBehaviour {
 	/// 2, 3, 4 and 1, but every full set of one puck in each gate counts 20 in place of its four
 	/// values. A puck in no gate, or flagged no_score_zone, counts nothing.
 	/// </summary>
-	public int Calculate_Score(){
+	private int Calculate_Score(){
 
 		int[] in_gate = new int[4];
 
