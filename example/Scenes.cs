@@ -225,9 +225,11 @@ public static class Scenes
 		Add<AdMobPlugin>(controls);
 		Add<Main_Menu_Controls>(controls);
 
+		// The older host and join menu: a hidden panel, shown by its menu button.
 		var multiplayer = Make("Multiplayer");
 		Add<Multiplayer_Host>(multiplayer);
 		Add<Multiplayer_Join>(multiplayer);
+		multiplayer.SetActive(false);
 	}
 
 	static void Build_Victory()

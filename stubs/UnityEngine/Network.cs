@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		static void Send_To_All(string message)
 		{
-			foreach (GameObject g in Engine.scene.ToList()) if (!g.destroyed) g.SendMessage(message);
+			foreach (GameObject g in Engine.scene.ToList()) if (!g.destroyed && g.activeInHierarchy) g.SendMessage(message);
 		}
 
 		internal static void Reset()
@@ -66,7 +66,7 @@ namespace UnityEngine
 		public static void RequestHostList(string gameType)
 		{
 			requested_type = gameType;
-			foreach (GameObject g in Engine.scene.ToList()) if (!g.destroyed) g.SendMessage("OnMasterServerEvent", MasterServerEvent.HostListReceived);
+			foreach (GameObject g in Engine.scene.ToList()) if (!g.destroyed && g.activeInHierarchy) g.SendMessage("OnMasterServerEvent", MasterServerEvent.HostListReceived);
 		}
 
 		public static HostData[] PollHostList() => hosts.Where(h => h.gameType == requested_type).ToArray();
