@@ -153,16 +153,21 @@ public static class Scenes
 		return camera;
 	}
 
+	/// <summary>A trigger zone: its area on the board, taken only at the height of the board's surface.</summary>
 	static GameObject Zone<T>(string name, GameObject room, Func<Vector3, bool> area) where T : Component, new()
 	{
 		var zone = Make(name, room);
 		Add<T>(zone);
-		areas[name] = area;
+		float surface = board_height;
+		areas[name] = p => Math.Abs(p.y - surface) < 0.3f && area(p);
 		return zone;
 	}
 
+	static float board_height;
+
 	static GameObject Board(GameObject room, Vector3 centre, Vector3 size)
 	{
+		board_height = centre.y + size.y / 2f;
 		var board = Make("Board", room, centre);
 		board.transform.localScale = size;
 		board.layer = 10;
@@ -523,9 +528,7 @@ public static class Scenes
 			Prefab(name, () =>
 			{
 				var game = Make(name);
-				var table = Make("Table", game, new Vector3(0f, 1.58f, 2f));
-				table.transform.localScale = new Vector3(1f, 0.1f, 8f);
-				Add<BoxCollider>(table);
+				Board(game, new Vector3(0f, 1.58f, 2f), new Vector3(1f, 0.1f, 8f));
 				Zone<Zone1_Script>("TableZone1", game, p => p.z >= 3f && p.z < 4f);
 				Zone<Zone2_Script>("TableZone2", game, p => p.z >= 4f && p.z < 5f);
 				Zone<Zone3_Script>("TableZone3", game, p => p.z >= 5f && p.z < 6f);

@@ -1,0 +1,63 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class Shuffle_Game_Tests : Game_Test
+{
+	static Slider_Controller Waiting_Puck() =>
+		Object.FindObjectsOfType<Slider_Controller>().FirstOrDefault(p => p.active_counter && p.stop_counter == 0 && p.GetComponent<Rigidbody>().velocity.magnitude == 0f);
+
+	[Fact]
+	public void Older_local_game_alternates_red_and_blue_to_the_menus_game_over()
+	{
+		Main_Menu_Controls menu = Open_Menu();
+		menu.New_Game();
+		Assert.False(Find<Canvas>("MainMenuControls").enabled);
+		Assert.True(Find<Canvas>("Score_GUI").enabled);
+		Scenes.Step(2);
+		Slider_Controller red = Waiting_Puck();
+		Assert.Equal("RedPuck 0", red.name);
+
+		// Too slow a flick eases the puck back to the line.
+		Scenes.Flick(new Vector3(0f, 1.63f, 1.3f), new Vector3(0f, 1.63f, 1.5f), 40);
+		Assert.Equal(Vector3.zero, red.GetComponent<Rigidbody>().velocity);
+		Scenes.Step(30);
+		Assert.Equal(1.4f, red.transform.position.z, 3);
+
+		Scenes.Flick(new Vector3(0f, 1.63f, 1.3f), new Vector3(0f, 1.63f, 1.9f));
+		Assert.True(red.GetComponent<Rigidbody>().velocity.z > 0f);
+		Scenes.Step(300);
+		Assert.True(red.zone1 || red.zone2 || red.zone3);
+		Assert.Equal("BluePuck 1", Waiting_Puck().name);
+
+		for (int frame = 0; frame < 20000 && !Find<Canvas>("GameOver").enabled; frame++)
+		{
+			Scenes.Step();
+			if (Waiting_Puck() != null) Scenes.Flick(new Vector3(0f, 1.63f, 1.3f), new Vector3(0.1f, 1.63f, 1.9f));
+		}
+		Assert.True(Find<Canvas>("GameOver").enabled);
+		Assert.Matches("^(Red|Blue) wins!$", Text_Of("VictoryMessage"));
+		int Match(string side) => int.Parse(Text_Of(side + "_Score").Split(' ')[1]);
+		string winner = Text_Of("VictoryMessage").Split(' ')[0], loser = winner == "Red" ? "Blue" : "Red";
+		Assert.True(Match(winner) > 5 && Match(winner) > Match(loser));
+
+		menu.End_Game();
+		Assert.True(Find<Canvas>("MainMenuControls").enabled);
+		Assert.False(Find<Canvas>("GameOver").enabled);
+		Scenes.Step();
+		Assert.Empty(Object.FindObjectsOfType<Game_Controller>());
+	}
+
+	[Fact]
+	public void Reset_reloads_the_shuffle_scene_and_the_menu_button_the_menu()
+	{
+		Open_Menu();
+		Scenes.Make("Reset").AddComponent<ResetButton>().Reset_Game();
+		Assert.Equal("Shuffle", Application.loadedLevelName);
+		Scenes.Step(2);
+		Assert.Single(Object.FindObjectsOfType<Game_Controller>());
+		Find<Menu_Button>("MainMenuButton").Game_Menu_Button();
+		Assert.Equal("Resized", Application.loadedLevelName);
+	}
+}
