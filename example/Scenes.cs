@@ -165,6 +165,9 @@ public static class Scenes
 
 	static float board_height;
 
+	/// <summary>The older host and join menu of the last menu scene built; hidden until shown.</summary>
+	public static GameObject older_network_menu;
+
 	static GameObject Board(GameObject room, Vector3 centre, Vector3 size)
 	{
 		board_height = centre.y + size.y / 2f;
@@ -231,7 +234,7 @@ public static class Scenes
 		Add<Main_Menu_Controls>(controls);
 
 		// The older host and join menu: a hidden panel, shown by its menu button.
-		var multiplayer = Make("Multiplayer");
+		var multiplayer = older_network_menu = Make("Multiplayer");
 		Add<Multiplayer_Host>(multiplayer);
 		Add<Multiplayer_Join>(multiplayer);
 		multiplayer.SetActive(false);
@@ -518,7 +521,8 @@ public static class Scenes
 
 	static void Register_Games()
 	{
-		Prefab("Crossgame", () => { var game = Make("Crossgame"); Add<Cross_Game_Controls>(game); return game; });
+		// The crossboard is the controller's own board; the loaders clear it for the others.
+		Prefab("Crossgame", () => { var game = Make("Crossgame"); Add<Cross_Game_Controls>(game).crossboard = true; return game; });
 		Prefab("Dutchgame", () => { var game = Make("Dutchgame"); Add<Dutchboard_Game_Controls>(game); return game; });
 		Prefab("Network_Sync", () => { var sync = Make("Network_Sync"); Add<Network_Sync_Control>(sync); return sync; });
 
