@@ -147,5 +147,9 @@ public class Editor_Tests : Game_Test
 		Scenes.Step();
 		Assert.Null(GameObject.Find("ShuffleboardRoom"));
 		Assert.NotNull(GameObject.Find("AngleBoardRoom"));
+		editor.Load_Crossboard();
+		Scenes.Step();
+		Assert.Null(GameObject.Find("AngleBoardRoom"));
+		Assert.NotNull(GameObject.Find("CrossboardRoom"));
 	}
 }

@@ -95,6 +95,19 @@ public class Settings_Tests : Game_Test
 		Assert.Equal("Spain", ApplicationModel.puck_skin_opp);
 		Assert.Equal("Spain", PlayerPrefs.GetString("PlayerSkinOpp"));
 		Assert.Equal("Spain", Find<Image>("PuckSelectBlue").sprite.name);
+
+		// A game's pucks wear the chosen tops.
+		Find<CrossBoard_Loader>("CrossBoard_Load").Load_Crossboard_Single_Player();
+		Scenes.Step(2);
+		Scenes.Choose(0);
+		Scenes.Choose(0);
+		Scenes.Choose(0);
+		Cross_Game_Controls game = Find<Cross_Game_Controls>("CrossGame Controls");
+		Play_Until(game, () => Scenes.Players_Puck(game) != null);
+		Transform top = Scenes.Players_Puck(game).transform;
+		Assert.Null(top.Find("Top1"));
+		Assert.Equal("Japan", top.Find("Top(Clone)(Clone)").GetComponentInChildren<MeshRenderer>().material.GetTexture("_MainTex").name);
+		Assert.Equal("Spain", game.sliders_in_play[0].transform.Find("Top(Clone)(Clone)").GetComponentInChildren<MeshRenderer>().material.GetTexture("_MainTex").name);
 	}
 
 	[Fact]

@@ -161,9 +161,18 @@ namespace UnityEngine
 
 	public class MeshRenderer : Component
 	{
-		Material instance;
-		/// <summary>Reading it gives this renderer its own material, as in Unity.</summary>
-		public Material material { get => instance ?? (instance = new Material()); set => instance = value; }
+		public Material sharedMaterial = new Material();
+		bool own_material;
+		/// <summary>Reading it gives this renderer its own copy of the shared material, as in Unity; copies of the object share it.</summary>
+		public Material material
+		{
+			get
+			{
+				if (!own_material) { sharedMaterial = new Material { textures = new Dictionary<string, Texture>(sharedMaterial.textures) }; own_material = true; }
+				return sharedMaterial;
+			}
+			set { sharedMaterial = value; own_material = true; }
+		}
 	}
 
 	public class SpriteRenderer : Component
