@@ -63,7 +63,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public Collider collider;
 	}
 
 	public static class Mathf

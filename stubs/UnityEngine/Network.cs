@@ -11,9 +11,9 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Method)]
 	public class RPC : Attribute { }
 
-	public enum RPCMode { Server, Others, OthersBuffered, All, AllBuffered }
+	public enum RPCMode { Others, OthersBuffered }
 
-	public enum MasterServerEvent { RegistrationFailedGameName, RegistrationFailedGameType, RegistrationFailedNoServer, RegistrationSucceeded, HostListReceived }
+	public enum MasterServerEvent { HostListReceived }
 
 	public class HostData
 	{

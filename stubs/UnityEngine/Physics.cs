@@ -65,7 +65,7 @@ namespace UnityEngine
 					far = Math.Min(far, Math.Max(t1, t2));
 					miss = near > far;
 				}
-				if (!miss) { best = near; found = true; hit.point = ray.origin + ray.direction * near; hit.collider = c; }
+				if (!miss) { best = near; found = true; hit.point = ray.origin + ray.direction * near; }
 			}
 			return found;
 		}
@@ -129,7 +129,6 @@ namespace UnityEngine
 			if (pixels == null) pixels = new Color[width * height];
 			pixels[y * width + x] = color;
 		}
-		public Color GetPixel(int x, int y) => pixels == null || x < 0 || y < 0 || x >= width || y >= height ? new Color(0, 0, 0, 0) : pixels[y * width + x];
 		/// <summary>There is no renderer, so the screen read is blank.</summary>
 		public void ReadPixels(Rect source, int x, int y) { }
 		public void Apply() { }

@@ -46,7 +46,7 @@ namespace UnityEngine
 		public static string deviceModel => "Stand-in device";
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
