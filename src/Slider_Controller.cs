@@ -194,9 +194,9 @@ public class Slider_Controller : MonoBehaviour {
 						
 						if (network_mode)
 						{
-						network_sync.accepted_shot = false;
-						network_sync.accepted_power = new Vector3(0,0,0);
-						network_sync.accepted_location = new Vector3(0,0,0);
+							network_sync.accepted_shot = false;
+							network_sync.accepted_power = new Vector3(0,0,0);
+							network_sync.accepted_location = new Vector3(0,0,0);
 						}
 						
 						if (transform.position.z < 2.1f)
