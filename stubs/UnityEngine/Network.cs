@@ -39,9 +39,9 @@ namespace UnityEngine
 			Send_To_All("OnConnectedToServer");
 		}
 
-		static void Send_To_All(string message)
+		internal static void Send_To_All(string message, object value = null)
 		{
-			foreach (GameObject g in Engine.scene.ToList()) if (!g.destroyed && g.activeInHierarchy) g.SendMessage(message);
+			foreach (GameObject g in Engine.scene.ToList()) if (!g.destroyed && g.activeInHierarchy) g.SendMessage(message, value);
 		}
 
 		internal static void Reset()
@@ -66,7 +66,7 @@ namespace UnityEngine
 		public static void RequestHostList(string gameType)
 		{
 			requested_type = gameType;
-			foreach (GameObject g in Engine.scene.ToList()) if (!g.destroyed && g.activeInHierarchy) g.SendMessage("OnMasterServerEvent", MasterServerEvent.HostListReceived);
+			Network.Send_To_All("OnMasterServerEvent", MasterServerEvent.HostListReceived);
 		}
 
 		public static HostData[] PollHostList() => hosts.Where(h => h.gameType == requested_type).ToArray();
