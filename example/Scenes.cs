@@ -168,6 +168,7 @@ public static class Scenes
 	/// <summary>The older host and join menu of the last menu scene built; hidden until shown.</summary>
 	public static GameObject older_network_menu;
 
+	/// <summary>The table, on the layer the touch rays hit, and the room's floor below it, where a puck that leaves the table lands.</summary>
 	static GameObject Board(GameObject room, Vector3 centre, Vector3 size)
 	{
 		board_height = centre.y + size.y / 2f;
@@ -175,6 +176,9 @@ public static class Scenes
 		board.transform.localScale = size;
 		board.layer = 10;
 		Add<BoxCollider>(board);
+		var floor = Make("Floor", room, new Vector3(centre.x, -0.05f, centre.z));
+		floor.transform.localScale = new Vector3(200f, 0.1f, 200f);
+		Add<BoxCollider>(floor);
 		return board;
 	}
 
@@ -365,8 +369,11 @@ public static class Scenes
 		{
 			Prefab(name, () => { var puck = Puck(name, 1f, 3f); Add<Slider_Controller>(puck); return puck; });
 		}
-		Prefab("RedModel", () => Puck("RedModel", 1f, 0f));
-		Prefab("BlueModel", () => Puck("BlueModel", 1f, 0f));
+		// The menu's falling models: a body and a top, no collider.
+		foreach (string name in new[] { "RedModel", "BlueModel" })
+		{
+			Prefab(name, () => { var model = Make(name); Add<Rigidbody>(model); Add<MeshRenderer>(Make("Top1", model)); return model; });
+		}
 		Prefab("DutchPuck", () =>
 		{
 			var puck = Make("DutchPuck");
@@ -374,7 +381,9 @@ public static class Scenes
 			body.mass = 5f;
 			body.drag = 1f;
 			Add<DutchPuck_Controller>(puck);
-			Add<MeshCollider>(Make("DutchPuck_Collider", puck));
+			var collider = Make("DutchPuck_Collider", puck);
+			collider.transform.localScale = new Vector3(2.1724f, 0.5f, 2.1724f);
+			Add<MeshCollider>(collider);
 			return puck;
 		});
 		Prefab("EditorPuck", () =>

@@ -87,6 +87,34 @@ public class Challenge_Tests : Game_Test
 	}
 
 	[Fact]
+	public void Knock_out_challenge_is_passed_by_knocking_a_blue_puck_off_the_board()
+	{
+		PlayerPrefs.SetString("Challenges", "###00");
+		Open_Challenges();
+		Cross_Game_Controls game = Play_Level(3);
+		for (int f = 0; f < 500 && Scenes.Players_Puck(game) == null; f++) Scenes.Step();
+		Vector3 start = Scenes.Players_Puck(game).transform.position;
+		// A hard flick: the buffer turns the puck into the blue pucks' lane.
+		Scenes.Flick(new Vector3(start.x, start.y, -6.8f), new Vector3(start.x, start.y, -6.3f), 2);
+
+		General_YesNo_Dialog result = Play_Until_Result(game);
+		Assert.Equal("Congratulations! You passed the challenge!", result.message);
+		Assert.StartsWith("Knockouts: ", Text_Of("Blue_Score"));
+		Assert.NotEqual("Knockouts: 0", Text_Of("Blue_Score"));
+		Assert.Contains(game.sliders_in_play, p => p != null && p.my_player_number == 2 && p.transform.position.y < 0.75f);
+	}
+
+	[Fact]
+	public void A_second_visit_to_the_challenge_screen_starts_one_game()
+	{
+		Open_Challenges();
+		Play_Level(0);
+		Open_Challenges();
+		Play_Level(0);
+		Assert.Single(Object.FindObjectsOfType<Cross_Game_Controls>());
+	}
+
+	[Fact]
 	public void Sjoelen_challenge_goes_to_the_dutch_game()
 	{
 		PlayerPrefs.SetString("Challenges", "###00");

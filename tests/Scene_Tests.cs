@@ -51,9 +51,11 @@ public class Victory_Tests : Game_Test
 	{
 		Application.LoadLevel("VictoryPuck");
 		Scenes.Step();
-		Assert.Equal(50, Object.FindObjectsOfType<Rigidbody>().Count(r => r.name == "Flake(Clone)" && r.velocity.x >= 0 && r.velocity.y >= 0 && r.velocity.z >= 0));
+		Assert.Equal(50, Object.FindObjectsOfType<Rigidbody>().Count(r => r.name == "Flake(Clone)" && r.velocity.x >= 0 && r.velocity.z >= 0));
 		Scenes.Step(10);
 		Assert.Equal(44, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Victory_Confetti_Flake(Clone)"));
+		// All but the four made in the last frame have fallen.
+		Assert.Equal(40, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Victory_Confetti_Flake(Clone)" && t.position.y < 3f));
 		Scenes.Step(200);
 		Assert.Empty(Object.FindObjectsOfType<Transform>().Where(t => t.name == "Flake(Clone)"));
 	}
@@ -108,17 +110,18 @@ public class Editor_Tests : Game_Test
 		Assert.Equal(38.9f, editor.pucks[0].transform.position.x, 2);
 		Assert.Equal(0f, editor.pucks[0].transform.position.z, 2);
 
+		// A click on a placed puck deletes it in Delete mode and picks it up in Move mode.
+		editor.DeleteMode();
+		Click(new Vector3(39.5f, 0.85f, 1f));
+		Assert.True(editor.pucks[1] == null);
+		Assert.NotNull(editor.pucks[0]);
+
 		editor.MoveMode();
 		Assert.Equal("Move", Text_Of("Editor_Mode_Message"));
-		editor.pucks[0].SendMessage("OnMouseDown");
+		Click(new Vector3(38.9f, 0.85f, 0f));
 		Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(38.5f, 0.85f, 2f));
 		Scenes.Step(2);
 		Assert.Equal(2f, editor.pucks[0].transform.position.z, 2);
-
-		editor.DeleteMode();
-		editor.pucks[1].SendMessage("OnMouseDown");
-		Scenes.Step();
-		Assert.True(editor.pucks[1] == null);
 
 		string root = Directory.GetCurrentDirectory();
 		while (!Directory.Exists(Path.Combine(root, "BoardLayouts"))) root = Path.GetDirectoryName(root);

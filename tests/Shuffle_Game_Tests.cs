@@ -34,7 +34,7 @@ public class Shuffle_Game_Tests : Game_Test
 		for (int frame = 0; frame < 20000 && !Find<Canvas>("GameOver").enabled; frame++)
 		{
 			Scenes.Step();
-			if (Waiting_Puck() != null) Scenes.Flick(new Vector3(0f, 1.63f, 1.3f), new Vector3(0.1f, 1.63f, 1.9f));
+			if (Waiting_Puck() != null) Scenes.Flick(new Vector3(0f, 1.63f, 1.3f), new Vector3(0.02f, 1.63f, 1.9f));
 		}
 		Assert.True(Find<Canvas>("GameOver").enabled);
 		Assert.Matches("^(Red|Blue) wins!$", Text_Of("VictoryMessage"));

@@ -63,6 +63,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
+		public Collider collider;
 	}
 
 	public static class Mathf

@@ -1,6 +1,9 @@
 // Stand-in for Unity's physics, cameras, rendering and audio. Bodies move by their velocity and
-// slow by their drag; there is no contact detection (the host part sends the trigger and collision
-// messages). Nothing is drawn and nothing is heard.
+// slow by their drag; a body that no board holds up falls under gravity until it lands on one.
+// Pucks (bodies with a collider) that touch push apart, trading the velocity along the line
+// between their centres by their masses, and each gets OnCollisionEnter. Pressing the left button
+// sends OnMouseDown to the collider under the pointer. The host part sends the trigger messages.
+// Nothing is drawn and nothing is heard.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,9 +23,23 @@ namespace UnityEngine
 		public void AddTorque(Vector3 torque) { }
 		public void MovePosition(Vector3 position) { transform.position = position; }
 
-		internal void Step(float dt)
+		/// <summary>Moves the body; it falls unless it rests on the top of a board under it, and lands on the first it meets.</summary>
+		internal void Step(float dt, List<Collider> boards)
 		{
-			transform.position = transform.position + velocity * dt;
+			Vector3 p = transform.position;
+			float surface = float.NegativeInfinity;
+			foreach (Collider board in boards)
+			{
+				Vector3 centre = board.transform.position, half = board.transform.localScale / 2f;
+				float top = centre.y + half.y;
+				if (Math.Abs(p.x - centre.x) <= half.x && Math.Abs(p.z - centre.z) <= half.z && top <= p.y + 0.01f) surface = Math.Max(surface, top);
+			}
+			bool resting = p.y <= surface + 0.01f;
+			if (!resting) velocity.y -= 9.81f * dt;
+			else if (velocity.y < 0f) velocity.y = 0f;
+			p = p + velocity * dt;
+			if (!resting && p.y < surface) { p.y = surface; velocity.y = 0f; }
+			transform.position = p;
 			velocity = velocity * Math.Max(0f, 1f - drag * dt);
 		}
 	}
@@ -39,6 +56,58 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		static HashSet<(Rigidbody, Rigidbody)> touching = new HashSet<(Rigidbody, Rigidbody)>();
+
+		static bool On_Body(Component c)
+		{
+			for (Transform t = c.transform; t != null; t = t.parent) if (t.GetComponent<Rigidbody>() != null) return true;
+			return false;
+		}
+
+		/// <summary>One fixed step: every body moves, then touching pucks push apart and get OnCollisionEnter once a contact.</summary>
+		internal static void Simulate(float dt)
+		{
+			List<Collider> boards = Object.FindObjectsOfType<Collider>().Where(c => !On_Body(c)).ToList();
+			List<Rigidbody> bodies = Engine.scene.SelectMany(g => g.components).OfType<Rigidbody>().Where(r => !r.destroyed).ToList();
+			foreach (Rigidbody r in bodies) r.Step(dt, boards);
+			var pucks = bodies.Select(r => (body: r, collider: r.GetComponentInChildren<Collider>())).Where(p => p.collider != null && p.body.gameObject.activeInHierarchy).ToList();
+			var now = new HashSet<(Rigidbody, Rigidbody)>();
+			for (int i = 0; i < pucks.Count; i++)
+			{
+				for (int j = i + 1; j < pucks.Count; j++)
+				{
+					Rigidbody a = pucks[i].body, b = pucks[j].body;
+					float reach = (pucks[i].collider.transform.localScale.x + pucks[j].collider.transform.localScale.x) / 2f;
+					Vector3 apart = b.transform.position - a.transform.position;
+					if (Math.Abs(apart.y) >= reach) continue;
+					apart.y = 0f;
+					if (apart.magnitude >= reach) continue;
+					Vector3 n = apart.normalized, relative = a.velocity - b.velocity;
+					float closing = relative.x * n.x + relative.z * n.z, share = 1f / a.mass + 1f / b.mass;
+					if (closing > 0f)
+					{
+						a.velocity = a.velocity - n * (2f * closing / share / a.mass);
+						b.velocity = b.velocity + n * (2f * closing / share / b.mass);
+					}
+					float overlap = reach - apart.magnitude;
+					a.transform.position = a.transform.position - n * (overlap / a.mass / share);
+					b.transform.position = b.transform.position + n * (overlap / b.mass / share);
+					now.Add((a, b));
+					if (touching.Contains((a, b))) continue;
+					a.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = b.gameObject, relativeVelocity = relative });
+					b.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = a.gameObject, relativeVelocity = -relative });
+				}
+			}
+			touching = now;
+		}
+
+		/// <summary>Sends OnMouseDown to the nearest collider that the main camera's ray through the pointer hits.</summary>
+		internal static void Mouse_Down()
+		{
+			Camera camera = Camera.main;
+			if (camera != null && Raycast(camera.ScreenPointToRay(Input.mousePosition), out RaycastHit hit, camera.farClipPlane)) hit.collider.gameObject.SendMessage("OnMouseDown");
+		}
+
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Raycast(ray, out hit, maxDistance, -1);
 
 		/// <summary>Hits the nearest collider on the masked layers, each taken as the box its transform spans.</summary>
@@ -65,7 +134,7 @@ namespace UnityEngine
 					far = Math.Min(far, Math.Max(t1, t2));
 					miss = near > far;
 				}
-				if (!miss) { best = near; found = true; hit.point = ray.origin + ray.direction * near; }
+				if (!miss) { best = near; found = true; hit.point = ray.origin + ray.direction * near; hit.collider = c; }
 			}
 			return found;
 		}

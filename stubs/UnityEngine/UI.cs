@@ -28,14 +28,17 @@ namespace UnityEngine.Events
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 
-	public class UnityEvent
+	/// <summary>What the events share: a copied object gets its own, empty events, as in Unity.</summary>
+	public abstract class UnityEventBase { }
+
+	public class UnityEvent : UnityEventBase
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
 	}
 
-	public class UnityEvent<T0>
+	public class UnityEvent<T0> : UnityEventBase
 	{
 		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
