@@ -1,5 +1,6 @@
-// The start: loads the main menu and plays a single-player crossboard round against the computer,
-// printing what the score texts show after each puck, until the victory scene loads.
+// The start: loads the splash screen, which leads to the main menu, and plays a single-player
+// crossboard round against the computer, printing what the score texts show after each puck, until
+// the victory scene loads.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,7 +11,8 @@ public static class Program
 	{
 		Debug.quiet = true;
 		Scenes.Register();
-		Application.LoadLevel("Resized");
+		Application.LoadLevel("Splash");
+		for (int frame = 0; frame < 1000 && Application.loadedLevelName != "Resized"; frame++) Scenes.Step();
 		Scenes.Step(2);
 		Scenes.Close_Tips();
 		Console.WriteLine(GameObject.Find("Version_Text").GetComponent<Text>().text);

@@ -24,6 +24,7 @@ public static class Scenes
 		Engine.Reset();
 		inside.Clear();
 
+		Engine.RegisterScene("Splash", () => Make("Splash").AddComponent<Splash_Timer>());
 		Engine.RegisterScene("Resized", () => Build_Menu());
 		Engine.RegisterScene("Shuffle", () => { Build_Menu(); UnityEngine.Object.Instantiate(Resources.Load("Game_Controls")); });
 		Engine.RegisterScene("VictoryPuck", Build_Victory);
@@ -220,6 +221,7 @@ public static class Scenes
 		var game_over = Make("GameOver");
 		Add<Canvas>(game_over);
 		Text_Object("VictoryMessage", game_over);
+		Add<ResetButton>(Button_Object("ResetButton", game_over));
 
 		var network_icon = Make("Network_Icon");
 		Add<Image>(Make("Icon", network_icon));
@@ -270,7 +272,8 @@ public static class Scenes
 
 	static void Register_Rooms()
 	{
-		// Crossboard: rings round the centre. Rings 1 to 3 don't overlap; 4 and 5 lie inside 3.
+		// Crossboard: rings round the centre. Rings 1 to 3 don't overlap; 4 and 5 lie inside 3. The
+		// zone 0 band and the no-score area lie outside ring 1, each reaching a puck's radius into it.
 		Prefab("Rooms/CrossboardRoom", () =>
 		{
 			var room = Make("CrossboardRoom");
@@ -281,10 +284,13 @@ public static class Scenes
 			Zone<Cross_Score_3>("CrossZone3", room, p => d(p) < 1.3f);
 			Zone<Cross_Score_4>("CrossZone4", room, p => d(p) < 0.8f);
 			Zone<Cross_Score_5>("CrossZone5", room, p => d(p) < 0.4f);
+			Zone<Cross_Score_0>("CrossZone0", room, p => d(p) >= 2.45f && d(p) < 2.9f);
+			Zone<No_Score_Zone>("CrossNoScore", room, p => d(p) >= 2.45f);
 			return room;
 		});
 
-		// Shuffleboard: bands across the far end of the run, the hanger at the very edge.
+		// Shuffleboard: bands across the far end of the run, the hanger at the very edge; the zone 0
+		// band and the no-score area short of zone 1, each reaching a puck's radius into it.
 		Prefab("Rooms/ShuffleboardRoom", () =>
 		{
 			var room = Make("ShuffleboardRoom");
@@ -294,6 +300,8 @@ public static class Scenes
 			Zone<Zone3_Script>("ShuffleZone3", room, p => p.z >= 6f && p.z <= 7.4f);
 			Zone<Cross_Score_4>("ShuffleHanger", room, p => p.z >= 7f && p.z <= 7.4f);
 			Zone<Cross_Score_5>("ShuffleSuperHanger", room, p => p.z >= 7.25f && p.z <= 7.4f);
+			Zone<Cross_Score_0>("ShuffleZone0", room, p => p.z >= 2.5f && p.z < 3.15f);
+			Zone<No_Score_Zone>("ShuffleNoScore", room, p => p.z < 3.15f);
 			return room;
 		});
 

@@ -78,6 +78,19 @@ public class Board_Tests : Game_Test
 	}
 
 	[Fact]
+	public void Shuffleboard_puck_stopping_short_of_the_scoring_areas_is_cleared_and_scores_nothing()
+	{
+		Cross_Game_Controls game = Start_Board(loader => loader.Load_Shuffleboard_Single_Player(), 0, 0, 0);
+		Play_Until(game, () => Scenes.Players_Puck(game) != null);
+		Cross_Slider_Controller mine = Scenes.Players_Puck(game);
+		// The gentle flick of Play_Until stops it short of zone 1.
+		Play_Until(game, () => mine == null);
+		Assert.True(mine.no_score_zone && mine.transform.position.z < 3f);
+		Scenes.Step();
+		Assert.Equal("0", Text_Of("Red_Match"));
+	}
+
+	[Fact]
 	public void Angleboard_turns_the_puck_into_lanes_ranked_by_x()
 	{
 		Cross_Game_Controls game = Start_Board(loader => loader.Load_Angleboard_Single_Player(), 0, 0, 0);

@@ -28,14 +28,14 @@ public class Menu_Flow_Tests : Game_Test
 	[Fact]
 	public void Splash_screen_leads_to_the_menu_after_five_seconds_or_a_touch()
 	{
-		Scenes.Make("Splash").AddComponent<Splash_Timer>();
+		Application.LoadLevel("Splash");
 		Scenes.Step(200);
 		Assert.NotEqual("Resized", Application.loadedLevelName);
 		Scenes.Step(60);
 		Assert.Equal("Resized", Application.loadedLevelName);
 
 		Scenes.Register();
-		Scenes.Make("Splash").AddComponent<Splash_Timer>();
+		Application.LoadLevel("Splash");
 		Scenes.Step();
 		Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
 		Scenes.Step();

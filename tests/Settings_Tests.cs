@@ -103,11 +103,12 @@ public class Settings_Tests : Game_Test
 		Scenes.Choose(0);
 		Scenes.Choose(0);
 		Cross_Game_Controls game = Find<Cross_Game_Controls>("CrossGame Controls");
+		Play_Until(game, () => game.sliders_in_play != null && game.sliders_in_play[0] != null);
+		Assert.Equal("Spain", game.sliders_in_play[0].transform.Find("Top(Clone)(Clone)").GetComponentInChildren<MeshRenderer>().material.GetTexture("_MainTex").name);
 		Play_Until(game, () => Scenes.Players_Puck(game) != null);
 		Transform top = Scenes.Players_Puck(game).transform;
 		Assert.Null(top.Find("Top1"));
 		Assert.Equal("Japan", top.Find("Top(Clone)(Clone)").GetComponentInChildren<MeshRenderer>().material.GetTexture("_MainTex").name);
-		Assert.Equal("Spain", game.sliders_in_play[0].transform.Find("Top(Clone)(Clone)").GetComponentInChildren<MeshRenderer>().material.GetTexture("_MainTex").name);
 	}
 
 	[Fact]

@@ -53,7 +53,7 @@ public class Shuffle_Game_Tests : Game_Test
 	public void Reset_reloads_the_shuffle_scene_and_the_menu_button_the_menu()
 	{
 		Open_Menu();
-		Scenes.Make("Reset").AddComponent<ResetButton>().Reset_Game();
+		Find<ResetButton>("ResetButton").Reset_Game();
 		Assert.Equal("Shuffle", Application.loadedLevelName);
 		Scenes.Step(2);
 		Assert.Single(Object.FindObjectsOfType<Game_Controller>());
