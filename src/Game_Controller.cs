@@ -106,6 +106,8 @@ public class Game_Controller : MonoBehaviour {
 			if (count_index == round_slider_count) {
 				camera_control.end_of_round_reset = true;
 				round_finished = true;
+				// The round is scored with all of its pucks, the last one included.
+				Calculate_Current_Score ();
 				// Only the side ahead adds its round points to the match total. A tie credits red.
 				if (red_score >= blue_score) {
 					red_match_score += red_score;
@@ -151,6 +153,8 @@ public class Game_Controller : MonoBehaviour {
 
 	private void Calculate_Current_Score() {
 		int temp_score = 0;
+		red_score = 0;
+		blue_score = 0;
 		// Only pucks below count_index are scored. The puck at count_index is the one still being
 		// played.
 		for (int slider_count = 0; slider_count < count_index; slider_count++) {
@@ -183,7 +187,7 @@ public class Game_Controller : MonoBehaviour {
 	/// </summary>
 	private int Get_Score(int player_to_score) {
 		int temp_score = 0;
-		for (int counter = count_index; counter > -1; counter--) {
+		for (int counter = count_index - 1; counter > -1; counter--) {
 			if (sort_distance [counter] != 9999) {
 				// A sorted distance is matched back to its puck by exact value. Two pucks at equal
 				// distance both resolve to the lower index.
@@ -200,7 +204,7 @@ public class Game_Controller : MonoBehaviour {
 
 	private int Who_Is_Currently_Winning() {
 		int player_winning = -1;
-		for (int counter = count_index; counter > -1; counter--) {
+		for (int counter = count_index - 1; counter > -1; counter--) {
 			if (sort_distance [counter] != 9999) {
 				float temp_distance = sort_distance[counter];
 				int puck_index = Get_Player_Based_On_Distance (temp_distance);

@@ -39,6 +39,8 @@ public class Multiplayer_Host : MonoBehaviour {
 		//Load the networked game controls
 		GameObject network_sync = (GameObject)Instantiate(Resources.Load("Network_Sync"));
 		network_sync.name = "Network_Sync";
+		// The hosting side is side 1, as Network_Sync_Control sets it on its own path.
+		network_sync.GetComponent<Network_Sync_Control>().my_network_id = 1;
 		main_menu.New_Network_Game();
 	}
 }

@@ -160,6 +160,8 @@ public class Multiplayer_Join : MonoBehaviour {
 		//Load the networked game controls
 		GameObject network_sync = (GameObject)Instantiate(Resources.Load("Network_Sync"));
 		network_sync.name = "Network_Sync";
+		// The joining side is side 2, as Network_Sync_Control sets it on its own path.
+		network_sync.GetComponent<Network_Sync_Control>().my_network_id = 2;
 		main_menu.New_Network_Game();
 	}
 	

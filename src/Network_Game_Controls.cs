@@ -168,6 +168,8 @@ public class Network_Game_Controls : MonoBehaviour {
 			{
 				camera_control.end_of_round_reset = true;
 				round_finished = true;
+				// The round is scored with all of its pucks, the last one included.
+				Calculate_Current_Score();
 
 				// On a tie the red score is added; the blue branch runs only when blue is strictly
 				// ahead.
@@ -254,6 +256,8 @@ public class Network_Game_Controls : MonoBehaviour {
 	private void Calculate_Current_Score()
 	{
 		int trans_score = 0;
+		red_score = 0;
+		blue_score = 0;
 		for (int count = 0; count < count_index; count ++)
 		{
 			trans_score = Calculate_Puck_Score(count);
@@ -299,8 +303,8 @@ public class Network_Game_Controls : MonoBehaviour {
 		int returned_score = 0;
 		int player_locator = 0;
 		
-		// The loop begins at count_index and moves toward index 0.
-		for (int count = count_index; count > -1; count--)
+		// The loop begins at the last scored slot and moves toward index 0.
+		for (int count = count_index - 1; count > -1; count--)
 		{
 			if(sort_distance[count] != 9999)
 			{
@@ -323,14 +327,14 @@ public class Network_Game_Controls : MonoBehaviour {
 
 	/// <summary>
 	/// Returns the owner of the first scored distance found while walking sort_distance from
-	/// count_index down, or -1 when none is scored.
+	/// count_index - 1 down, or -1 when none is scored.
 	/// </summary>
 	private int Who_Is_Currently_Winning()
 	{
 		float shortest_distance = -1;
 		int player_locator = 0;
 		
-		for (int count = count_index; count > -1; count--)
+		for (int count = count_index - 1; count > -1; count--)
 		{
 			if(sort_distance[count] != 9999)
 			{

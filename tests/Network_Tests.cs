@@ -111,12 +111,19 @@ public class Network_Tests : Game_Test
 		Scenes.Step(60);
 		Assert.StartsWith("You: 0", Text_Of("Red_Score"));
 
-		// A shot from the other side moves its puck here.
-		Slider_Controller puck = Only<Slider_Controller>();
+		// This side throws its own red puck and the shot goes to the other side.
+		Slider_Controller mine = Only<Slider_Controller>();
+		Scenes.Flick(new Vector3(0f, 1.63f, 1.3f), new Vector3(0f, 1.63f, 1.9f));
+		Assert.True(mine.GetComponent<Rigidbody>().velocity.z > 0f);
+		Assert.True(other.accepted_shot && other.accepted_power.z > 0f);
+
+		// A shot from the other side moves its blue puck here.
+		for (int frame = 0; frame < 1000 && Object.FindObjectsOfType<Slider_Controller>().Length < 2; frame++) Scenes.Step();
+		Slider_Controller theirs = Find<Slider_Controller>("BluePuck 1");
 		other.Send_Shot(new Vector3(0f, 1.6339f, 1.6f), new Vector3(0f, 0f, 600f), 0);
 		Scenes.Step(3);
-		Assert.True(puck.transform.position.z > 1.6f);
-		Assert.True(puck.GetComponent<Rigidbody>().velocity.z > 0f);
+		Assert.True(theirs.transform.position.z > 1.6f);
+		Assert.True(theirs.GetComponent<Rigidbody>().velocity.z > 0f);
 
 		Scenes.Register();
 		MasterServer.RegisterHost("ShuffleMaster", "Other device");
@@ -129,6 +136,7 @@ public class Network_Tests : Game_Test
 		Assert.Equal("Local: Other device", GameObject.Find("Join game button").GetComponentInChildren<Text>().text);
 		Find<Button>("Join game button").onClick.Invoke();
 		Assert.True(Network.isClient && ApplicationModel.networked_game);
+		Assert.Equal(2, Find<Network_Sync_Control>("Network_Sync").my_network_id);
 		Assert.Null(GameObject.Find("HostsList"));
 		Scenes.Step();
 		Assert.Single(Object.FindObjectsOfType<Network_Game_Controls>());

@@ -8,6 +8,15 @@ public class Shuffle_Game_Tests : Game_Test
 	static Slider_Controller Waiting_Puck() =>
 		Object.FindObjectsOfType<Slider_Controller>().FirstOrDefault(p => p.active_counter && p.stop_counter == 0 && p.GetComponent<Rigidbody>().velocity.magnitude == 0f);
 
+	/// <summary>Eases the waiting puck across to a lane with too slow a drag, flicks it towards the aim and waits for the next puck.</summary>
+	static void Throw(float lane, float aim_x, float aim_z)
+	{
+		Scenes.Flick(new Vector3(0f, 1.63f, 1.4f), new Vector3(lane, 1.63f, 1.5f), 40);
+		Scenes.Step(40);
+		Scenes.Flick(new Vector3(lane, 1.63f, 1.3f), new Vector3(aim_x, 1.63f, aim_z), 4);
+		for (int frame = 0; frame < 2000 && Waiting_Puck() == null; frame++) Scenes.Step();
+	}
+
 	[Fact]
 	public void Older_local_game_alternates_red_and_blue_to_the_menus_game_over()
 	{
@@ -25,11 +34,16 @@ public class Shuffle_Game_Tests : Game_Test
 		Scenes.Step(30);
 		Assert.Equal(1.4f, red.transform.position.z, 3);
 
-		Scenes.Flick(new Vector3(0f, 1.63f, 1.3f), new Vector3(0f, 1.63f, 1.9f));
-		Assert.True(red.GetComponent<Rigidbody>().velocity.z > 0f);
-		Scenes.Step(300);
-		Assert.True(red.zone1 || red.zone2 || red.zone3);
+		// A round whose last puck, blue's, is the best goes to blue: red in zone 2, blue off the
+		// side of the table, red in zone 1 behind the first, blue's last in zone 3.
+		Throw(-0.2f, -0.2f, 1.78f);
+		Assert.True(red.zone2);
 		Assert.Equal("BluePuck 1", Waiting_Puck().name);
+		Throw(-0.2f, 0.2f, 1.6f);
+		Throw(-0.2f, -0.2f, 1.695f);
+		Throw(0.2f, 0.2f, 1.97f);
+		Assert.Equal("Red: 0   0", Text_Of("Red_Score"));
+		Assert.Equal("Blue: 3   0", Text_Of("Blue_Score"));
 
 		for (int frame = 0; frame < 20000 && !Find<Canvas>("GameOver").enabled; frame++)
 		{
