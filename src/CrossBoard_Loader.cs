@@ -83,8 +83,8 @@ public class CrossBoard_Loader : MonoBehaviour {
 	}
 
 	public void Load_Demolitionboard_Multi_Player(){
-		Canvas onePlayer = GameObject.Find("One_Player").GetComponent<Canvas>();
-		onePlayer.enabled = false;
+		Canvas twoPlayer = GameObject.Find("Two_Player").GetComponent<Canvas>();
+		twoPlayer.enabled = false;
 		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/CrossboardRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		crossGame.name = "CrossGame Controls";
@@ -115,9 +115,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 	public void Load_Shuffleboard_MultiPlayer(){
 
 		Canvas twoPlayer = GameObject.Find("Two_Player").GetComponent<Canvas>();
-		// This enables the two-player canvas, where the other loaders disable the canvas they came
-		// from.
-		twoPlayer.enabled = true;
+		twoPlayer.enabled = false;
 
 		// The shuffleboard multiplayer game uses the crossboard room with shuffleboard flags set.
 		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/CrossboardRoom"));

@@ -432,6 +432,9 @@ public class Cross_Game_Controls : MonoBehaviour {
 							shuffleboard = network_sync.set_shuffle_game;
 							crossboard = network_sync.set_cross_game;
 							angleboard = network_sync.set_angle_game;
+							if (crossboard){
+								target_centre = new Vector3(38.974f,0.81665f,2.7361f);
+							}
 							// No computer opponent to choose on the joining side
 							opponent_level = 0;
 							
@@ -659,7 +662,9 @@ public class Cross_Game_Controls : MonoBehaviour {
 						}else{
 							Calculate_Current_Score();
 							
-							if (red_match_score > blue_match_score)
+							// On the joining side of a network game this player is blue.
+							bool joining_side = !single_player && !ApplicationModel.hosting_network_game;
+							if (joining_side ? blue_match_score > red_match_score : red_match_score > blue_match_score)
 							{
 								ApplicationModel.victory_message = 1;
 								Application.LoadLevel("VictoryPuck");

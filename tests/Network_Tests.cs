@@ -71,6 +71,7 @@ public class Network_Tests : Game_Test
 		MasterServer.RegisterHost("Shuffleboard", "Other device");
 		Open_Menu();
 		Find<CrossBoard_Loader>("CrossBoard_Load").Load_Shuffleboard_MultiPlayer();
+		Assert.False(Find<Canvas>("Two_Player").enabled);
 		Scenes.Step(3);
 		Network_Sync_Control sync = Find<Network_Sync_Control>("Network_Sync");
 		Network_Sync_Control host = Other_Device(sync);
@@ -92,6 +93,28 @@ public class Network_Tests : Game_Test
 		Assert.True(sync.opponent_ready);
 		Assert.True(game.transmitting);
 		Assert.Equal(2, game.sliders_in_play[0].current_player_id);
+
+		// This side's puck into ring 5, then theirs into ring 1, nearer the origin: the rings rule,
+		// and this side leads by 5.
+		Vector3 start = game.sliders_in_play[0].transform.position;
+		Scenes.Flick(new Vector3(38.974f, start.y, -6.8f), new Vector3(38.974f, start.y, -6.4f), 5);
+		Play_Until(game, () => host.accept_control && game.count_index == 1);
+		Assert.True(game.sliders_in_play[0].cross_score_5);
+		host.Send_Puck_Locations("1X36.7Y0.85Z2.74#");
+		Scenes.Step(30);
+		host.Send_Control_To_Opponent();
+		Play_Until(game, () => game.count_index == 2);
+		Scenes.Step();
+		Assert.Equal(("Them: ", "0", "You: ", "5"), (Text_Of("Red_Score"), Text_Of("Red_Round"), Text_Of("Blue_Score"), Text_Of("Blue_Round")));
+
+		// This side's second puck stops short; their last stays on its run; this side wins the match.
+		start = game.sliders_in_play[2].transform.position;
+		Scenes.Flick(new Vector3(38.974f, start.y, -6.8f), new Vector3(38.974f, start.y, -6.5f), 6);
+		Play_Until(game, () => game.count_index == 3);
+		host.Send_Control_To_Opponent();
+		Play_Until(game, () => Application.loadedLevelName == "VictoryPuck");
+		Scenes.Step();
+		Assert.Equal("Congratulations\nYou Won!", Text_Of("Victory_Message"));
 	}
 
 	[Fact]
