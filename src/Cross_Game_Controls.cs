@@ -2132,9 +2132,9 @@ public class Cross_Game_Controls : MonoBehaviour {
 		// that slow games score 0 here rather than going negative.
 		time_taken = Mathf.Clamp(150 - time_taken, 0, 150);
 
-		// Round score dominates and unused time breaks ties. Example: red_score 12 with 30 seconds
-		// of throws gives 12*1000000 + 120*10000 = 13200000.
-		int online_score = (red_score * 1000000) + (int)time_taken * 10000;
+		// The game's points dominate and unused time breaks ties. Example: red_match_score 12 with
+		// 30 seconds of throws gives 12*1000000 + 120*10000 = 13200000.
+		int online_score = (red_match_score * 1000000) + (int)time_taken * 10000;
 
 		if (shuffleboard){
 			Social.ReportScore(online_score, leaderboard_shuffle, (bool success) => {});

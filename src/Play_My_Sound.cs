@@ -16,7 +16,9 @@ public class Play_My_Sound : MonoBehaviour {
 		
 		audio_s.clip = audio_c;
 		
-		audio_s.Play();
+		if (ApplicationModel.game_sound) {
+			audio_s.Play();
+		}
 
 	}
 	

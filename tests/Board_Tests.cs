@@ -141,7 +141,8 @@ public class Board_Tests : Game_Test
 		Assert.Equal(1, ApplicationModel.victory_message);
 		Assert.Equal(1, PlayerPrefs.GetInt("CrossLevel"));
 		Assert.Contains(("CROSS_ACHIEVEMENT_ID_1", 100.0), Social.progress_reported);
-		Assert.Equal("CROSS_LEADERBOARD_ID", Social.scores_reported.Single().board);
+		// The leaderboard score is the game's points, then the unused throwing time.
+		Assert.Equal(("CROSS_LEADERBOARD_ID", 15L * 1000000 + 150 * 10000), Social.scores_reported.Single());
 
 		Scenes.Register();
 		game = Start_Board(loader => loader.Load_Shuffleboard_Tournement(), 0);
@@ -152,7 +153,7 @@ public class Board_Tests : Game_Test
 		Assert.Equal(2, ApplicationModel.victory_message);
 		Assert.Equal(0, PlayerPrefs.GetInt("ShuffleLevel"));
 		Assert.Empty(Social.progress_reported);
-		Assert.Equal("SHUFFLE_LEADERBOARD_ID", Social.scores_reported.Single().board);
+		Assert.Equal(("SHUFFLE_LEADERBOARD_ID", 150L * 10000), Social.scores_reported.Single());
 
 		Scenes.Register();
 		PlayerPrefs.SetInt("BounceLevel", 2);

@@ -221,6 +221,8 @@ public class Settings_Tests : Game_Test
 		menu.Menu_Click();
 		GameObject sound = (GameObject)Object.Instantiate(Resources.Load("Play_My_Sound"));
 		sound.GetComponent<Play_My_Sound>().sound_name = "Click2";
+		// The clapping after a shot.
+		((GameObject)Object.Instantiate(Resources.Load("GUI/Produce_Comment"))).GetComponent<Add_Commentary>().filename = "ModerateClapping";
 		GameObject bounce = Scenes.Make("Buffer");
 		bounce.AddComponent<Buffer_Booster>();
 		GameObject puck = Scenes.Make("RedPuck");
@@ -228,7 +230,13 @@ public class Settings_Tests : Game_Test
 		Scenes.Step();
 		bounce.SendMessage("OnTriggerEnter", puck.AddComponent<BoxCollider>());
 		Assert.Equal(new Vector3(-3f, 0f, 0f), puck.GetComponent<Rigidbody>().velocity);
-		Assert.Equal(new[] { "Click2" }, AudioSource.played);
+		Assert.Empty(AudioSource.played);
 		Assert.NotNull(GameObject.Find("Play_My_Sound(Clone)"));
+
+		// Nor does the cheer on a win.
+		ApplicationModel.victory_message = 1;
+		Application.LoadLevel("VictoryPuck");
+		Scenes.Step(2);
+		Assert.Empty(AudioSource.played);
 	}
 }
