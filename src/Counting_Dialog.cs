@@ -90,8 +90,8 @@ public class Counting_Dialog : MonoBehaviour {
 					audio_s.pitch = audio_s.pitch + 0.1f;
 				}
 				
-				// Truncation means a score under 5 steps 0 per tick and never finishes counting.
-				sum1 += (int)num_timer_increase;
+				// At least 1 per tick, so a score under 5 still finishes counting.
+				sum1 += Mathf.Max(1, (int)num_timer_increase);
 				
 				font_size = (float)sum1/(float)s1_s;
 				
@@ -122,7 +122,7 @@ public class Counting_Dialog : MonoBehaviour {
 					audio_s.pitch = audio_s.pitch + 0.1f;
 				}
 				
-				sum2 += (int)num_timer_increase;
+				sum2 += Mathf.Max(1, (int)num_timer_increase);
 				
 				font_size = (float)sum2/(float)s2_s;
 				if (font_size < 0.5f) {
@@ -149,7 +149,7 @@ public class Counting_Dialog : MonoBehaviour {
 					audio_s.pitch = audio_s.pitch + 0.1f;
 				}
 				
-				sum3 += (int)num_timer_increase;
+				sum3 += Mathf.Max(1, (int)num_timer_increase);
 				
 				font_size = (float)sum3/(float)s3_s;
 				if (font_size < 0.5f) {

@@ -113,9 +113,9 @@ public class Tutorial_Box : MonoBehaviour {
 
 		gameObject.transform.parent.transform.gameObject.transform.position = new Vector2(my_x,my_y);
 		
-		// This overwrites the off-screen spot of arrow position 0, so the hidden arrow comes back
-		// after the first frame.
-		arrow_pos.transform.position = new Vector3(arr_x,arr_y,0);
+		// Arrow position 0 keeps its off-screen spot from Start.
+		if (arrow_position != 0)
+			arrow_pos.transform.position = new Vector3(arr_x,arr_y,0);
 	}
 	
 	public void Delete_Box()

@@ -152,6 +152,12 @@ public class Settings_Tests : Game_Test
 		Assert.StartsWith("Choose your puck", Text_Of("Tutorial_message_area"));
 		Assert.Equal(0, PlayerPrefs.GetInt("HideTutorials"));
 
+		Only<Tutorial_Box>().Delete_Box();
+		menu.Single_Player_Menu();
+		Scenes.Step(5);
+		Assert.StartsWith("Free play", Text_Of("Tutorial_message_area"));
+		Assert.Equal(new Vector3(-500, -500, 0), GameObject.Find("Tutorial_Arrow").transform.position);
+
 		Find<Toggle>("Tutorial_toggle").isOn = false;
 		Only<Tutorial_Box>().Delete_Box();
 		Scenes.Step(3);
@@ -175,14 +181,14 @@ public class Settings_Tests : Game_Test
 		counting.message = "Round over";
 		counting.s1_s = 130;
 		counting.s2_s = 50;
-		counting.s3_s = 20;
+		counting.s3_s = 3;
 		Scenes.Step(10);
 		Assert.Equal("Round over", Text_Of("Dialog_Text"));
 		Assert.True(ApplicationModel.wait_for_screen_message);
 		Assert.Equal("0", Text_Of("Score2_Score"));
 
 		Scenes.Step(100);
-		Assert.Equal(new[] { "130", "50", "20" }, new[] { Text_Of("Score1_Score"), Text_Of("Score2_Score"), Text_Of("Score3_Score") });
+		Assert.Equal(new[] { "130", "50", "3" }, new[] { Text_Of("Score1_Score"), Text_Of("Score2_Score"), Text_Of("Score3_Score") });
 		counting.Close_Dialog();
 		Assert.False(ApplicationModel.wait_for_screen_message);
 	}

@@ -71,6 +71,7 @@ namespace UnityEngine
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Min(int a, int b) => Math.Min(a, b);
+		public static int Max(int a, int b) => Math.Max(a, b);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0f, 1f);
 	}
 
