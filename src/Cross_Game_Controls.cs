@@ -1481,7 +1481,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 								yesno_dialog.button2_message = "Okay";
 								end_game_dialog = true;
 							
-								Unlock_New_Challenges();
+								Unlock_New_Challenges(challenge_actual_level, challenge_achievement);
 								game_over = true;
 								
 							}
@@ -1698,7 +1698,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 		
 	}
 	
-	void Unlock_New_Challenges(){
+	public static void Unlock_New_Challenges(int challenge_actual_level, string challenge_achievement){
 			
 			int temp_level = challenge_actual_level;
 			
@@ -1776,7 +1776,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 					yesno_dialog.button2_message = "Okay";
 					end_game_dialog = true;
 				
-					Unlock_New_Challenges();
+					Unlock_New_Challenges(challenge_actual_level, challenge_achievement);
 					game_over = true;
 				}
 			}
@@ -1807,7 +1807,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 					yesno_dialog.button2_message = "Okay";
 					end_game_dialog = true;
 				
-					Unlock_New_Challenges();
+					Unlock_New_Challenges(challenge_actual_level, challenge_achievement);
 					game_over = true;
 				}else{
 				

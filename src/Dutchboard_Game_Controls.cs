@@ -214,25 +214,9 @@ public class Dutchboard_Game_Controls : MonoBehaviour {
 
 		if (player_score >= challenge_score){
 			yesno_dialog.message = "Congratulations! You passed the challenge!";
-			Unlock_New_Challenges();
+			Cross_Game_Controls.Unlock_New_Challenges(challenge_actual_level, challenge_achievement);
 		}else{
 			yesno_dialog.message = "Target : " + challenge_score.ToString() + "\nScore : " + player_score.ToString() + "\n\nSorry, you failed the challenge! Do you want to try again or just admit defeat?";
-		}
-	}
-
-	void Unlock_New_Challenges(){
-
-		int temp_level = challenge_actual_level;
-
-		string temp_challenges = PlayerPrefs.GetString("Challenges");
-
-		temp_challenges = temp_challenges.Substring(0, temp_level) + "#" + temp_challenges.Substring(temp_level + 1, temp_challenges.Length - (temp_level + 1));
-
-		PlayerPrefs.SetString("Challenges" , temp_challenges);
-		PlayerPrefs.Save();
-
-		if (ApplicationModel.online_mode_enabled && challenge_achievement != "NULL"){
-			Social.ReportProgress(challenge_achievement , 100.0, (bool success) => {});
 		}
 	}
 
