@@ -50,10 +50,9 @@ public class Challenge_Selection : MonoBehaviour {
 		rotating_icon_red = Resources.LoadAll<Sprite>("Graphics/RotatingPuck/RedIconwithDot");	
 		rotating_icon_orange = Resources.LoadAll<Sprite>("Graphics/RotatingPuck/OrangeIconwithDot");	
 		 
-		// The total counts every line, so the "- 1" leaves room for one header line only; each
-		// extra "##" or short line leaves a row unfilled, and int.Parse on that null row throws.
-		// The filename argument is ignored.
-		challenge_count = Count_Lines("Challenges/challenge_node") - 1;
+		// Only the lines that Load_Challengetree fills a row from are counted, so every row is
+		// filled whatever the number of "##" or short lines. The filename argument is ignored.
+		challenge_count = Count_Lines("Challenges/challenge_node");
 		
 		// Find and load stuff
 		cross_load = GameObject.Find("CrossBoard_Load").GetComponent<CrossBoard_Loader>();
@@ -369,7 +368,8 @@ public class Challenge_Selection : MonoBehaviour {
 
 
 	/// <summary>
-	/// Counts all lines, including comments and blanks.
+	/// Counts the challenge lines, skipping "##" comment lines and lines of 5 characters or fewer,
+	/// as Load_Challengetree does.
 	/// </summary>
 	private int Count_Lines(string filename) {
 		
@@ -391,7 +391,9 @@ public class Challenge_Selection : MonoBehaviour {
 		{
 
 			while ((str = reader.ReadLine()) != null) {
-			count++;
+				if ((!(str.StartsWith("##"))) && (str.Length >5)){
+					count++;
+				}
 			}
 
 		}

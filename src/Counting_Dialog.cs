@@ -96,11 +96,10 @@ public class Counting_Dialog : MonoBehaviour {
 				font_size = (float)sum1/(float)s1_s;
 				
 				if (font_size < 0.5f) {
-					// The size grows from 32 to about 62 at the halfway point, then shrinks back
-					// toward 52.
+					// The size grows from 32 to 62 at the halfway point, then shrinks back to 52.
 					score1_score.fontSize = 52 + (int)Mathf.Lerp(-20, 40, font_size);
 				} else {
-				 	score1_score.fontSize = 52 + (int)Mathf.Lerp(40, 0, font_size);
+				 	score1_score.fontSize = 52 + (int)Mathf.Lerp(20, 0, font_size);
 				}
 				
 				// Only a strictly greater total ends the count, so one extra tick happens after
@@ -128,7 +127,7 @@ public class Counting_Dialog : MonoBehaviour {
 				if (font_size < 0.5f) {
 					score2_score.fontSize = 52 + (int)Mathf.Lerp(-20, 40, font_size);
 				} else {
-					score2_score.fontSize = 52 + (int)Mathf.Lerp(40, 0, font_size);
+					score2_score.fontSize = 52 + (int)Mathf.Lerp(20, 0, font_size);
 				}
 				
 				if (sum2 > s2_s ) {
@@ -155,7 +154,7 @@ public class Counting_Dialog : MonoBehaviour {
 				if (font_size < 0.5f) {
 					score3_score.fontSize = 52 + (int)Mathf.Lerp(-20, 40, font_size);
 				} else {
-					score3_score.fontSize = 52 + (int)Mathf.Lerp(40, 0, font_size);
+					score3_score.fontSize = 52 + (int)Mathf.Lerp(20, 0, font_size);
 				}
 				
 				if (sum3 > s3_s ) {

@@ -35,10 +35,11 @@ public class Editor_Camera : MonoBehaviour {
 			// Only layer 10 is hit, so the ray lands on whatever sits on that layer and passes
 			// through pucks and other objects.
 			int layerMask = 1 << 10;
-			Physics.Raycast(r,out h, 100.0f, layerMask);
-			// Moved pucks follow this point each frame; if the ray misses, the hit stays default
-			// and the point is the origin.
-			moving_puck=h.point;
+			// Moved pucks follow this point each frame; if the ray misses, the point stays where
+			// it was.
+			if(Physics.Raycast(r,out h, 100.0f, layerMask)){
+				moving_puck=h.point;
+			}
 		}
 		if(Input.GetMouseButton(1)){
 			//right mouse click moves camera ; computer only
@@ -71,11 +72,15 @@ public class Editor_Camera : MonoBehaviour {
 				//find a new position
 				Ray ray=Camera.main.ScreenPointToRay(Input.mousePosition);
 				int layerMask = 1 << 10;
-				Physics.Raycast(ray,out hit, 100.0f, layerMask);
+				bool on_board=Physics.Raycast(ray,out hit, 100.0f, layerMask);
 				moving_puck=hit.point;
 				//create a new puck
 				switch(ApplicationModel.editor_mode){
 				case 0:
+					// A click that misses the board places nothing.
+					if(!on_board){
+						break;
+					}
 					GameObject p=(GameObject)Instantiate(Resources.Load("EditorPuck"));
 					p.transform.position=hit.point;
 					pucks.Add(p);
@@ -172,12 +177,11 @@ public class Editor_Camera : MonoBehaviour {
 		if(pc>0){
 			//prepare to write to a file :)
 			string fn="BoardLayouts/"+board_layout+pc.ToString()+Random.Range(1111,9999).ToString();
-			// On a name clash nothing is saved; the method returns after logging.
+			// On a name clash a longer name is used.
 			if (File.Exists(fn))
 			{
 				Debug.Log (fn+" already exists.");
 				fn=fn+Random.Range(9999,99999).ToString();
-				return;
 			}
 			StreamWriter sr = File.CreateText(fn);
 			for(int i=0;i<pucks.Count;i++){

@@ -30,6 +30,10 @@ public class Editor_Puck_Actions : MonoBehaviour {
 				Debug.Log("Moving");
 				edit_cam.pickup=true;
 				picked_me_up=true;
+			}else if(picked_me_up){
+				// A second click drops the puck where it is.
+				edit_cam.pickup=false;
+				picked_me_up=false;
 			}
 		}
 	}

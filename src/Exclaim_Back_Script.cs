@@ -87,10 +87,10 @@ public class Exclaim_Back_Script : MonoBehaviour {
 						if(bounce_direction){
 							bounce_fraction+=bounce_speed*Time.deltaTime;
 							if(stretch_x){
-								bounceyx+=Mathf.Lerp(0f,background_scale.x*bounce_percent,bounce_fraction);
+								bounceyx=Mathf.Lerp(0f,background_scale.x*bounce_percent,bounce_fraction);
 							}
 							if(stretch_y){
-								bounceyy+=Mathf.Lerp(0f,background_scale.y*bounce_percent,bounce_fraction);
+								bounceyy=Mathf.Lerp(0f,background_scale.y*bounce_percent,bounce_fraction);
 							}
 							if(bounce_fraction>=1f){
 								bounce_direction=!bounce_direction;
@@ -108,10 +108,10 @@ public class Exclaim_Back_Script : MonoBehaviour {
 						}else{
 							bounce_fraction-=bounce_speed*Time.deltaTime;
 							if(stretch_x){
-								bounceyx-=Mathf.Lerp(0f,background_scale.x*bounce_percent,bounce_fraction);
+								bounceyx=Mathf.Lerp(0f,background_scale.x*bounce_percent,bounce_fraction);
 							}
 							if(stretch_y){
-								bounceyy-=Mathf.Lerp(0f,background_scale.y*bounce_percent,bounce_fraction);
+								bounceyy=Mathf.Lerp(0f,background_scale.y*bounce_percent,bounce_fraction);
 							}
 							if(bounce_fraction<=0f){
 								bounce_direction=!bounce_direction;

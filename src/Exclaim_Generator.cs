@@ -164,14 +164,13 @@ public class Exclaim_Generator : MonoBehaviour {
 				// Depth moves from z_begin to z_end with the same fraction that drives rotation.
 				float text_z=Mathf.Lerp(z_begin,z_end,fraction[i]);
 				bool can_go=false;
-				// When stagger is off can_go stays false, so no letter ever animates and the
-				// message never reaches its ending.
+				// When stagger is off every letter goes at once.
 				if(stagger){
 					if(staggertimer[i]<=0){
 						can_go=true;
 					}
 				}else{
-					can_go=false;
+					can_go=true;
 				}
 				if(can_go){
 					if(rotate_x){

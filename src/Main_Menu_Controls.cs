@@ -6,8 +6,7 @@ using GooglePlayGames.BasicApi;
 using UnityEngine.SocialPlatforms;
 
 /// <summary>
-/// Unity adds an AdMobPlugin when this component is attached, and AdMob() adds another one at
-/// runtime, so the object can end up with two.
+/// Unity adds an AdMobPlugin when this component is attached, and AdMob() uses that one.
 /// </summary>
 [RequireComponent(typeof(AdMobPlugin))]public class Main_Menu_Controls : MonoBehaviour {
 
@@ -62,10 +61,10 @@ using UnityEngine.SocialPlatforms;
 			PlayGamesPlatform.DebugLogEnabled = true;
 			PlayGamesPlatform.Activate();
 			
-			// The callback sets online mode whatever the value of success, so a failed sign-in
-			// still enables the achievements and leaderboards buttons in Update.
+			// Only a successful sign-in sets online mode, which enables the achievements and
+			// leaderboards buttons in Update.
 			Social.localUser.Authenticate( (bool success) => { 
-				ApplicationModel.online_mode_enabled = true;
+				ApplicationModel.online_mode_enabled = success;
 			});
 
 			if (!ApplicationModel.no_ads)
@@ -268,10 +267,9 @@ using UnityEngine.SocialPlatforms;
 		}
 
 		//FIRST RUN TUTORIALS
-		if (!ApplicationModel.hide_tutorials)
+		// After a redirect above the menu canvas is hidden, and that screen shows its own tutorial.
+		if (!ApplicationModel.hide_tutorials && menu_canvas.enabled)
 		{
-			// This runs after any redirect above, so the main menu tutorial can appear on top of
-			// the challenge or single player screen.
 			Display_Tutorial("Main_Menu");
 		}
 		
@@ -418,8 +416,11 @@ using UnityEngine.SocialPlatforms;
 		menu_canvas.enabled = false;
 		main_menu_displayed = false;
 
-		// Unlike the other screens, this tutorial shows whatever hide_tutorials is set to.
-		Display_Tutorial("Challenge_Screen");
+		//FIRST RUN TUTORIALS
+		if (!ApplicationModel.hide_tutorials)
+		{
+			Display_Tutorial("Challenge_Screen");
+		}
 
 		//Load in the challenge screen
 		Canvas single_player_canvas = GameObject.Find("One_Player").GetComponent<Canvas>();
@@ -443,7 +444,7 @@ using UnityEngine.SocialPlatforms;
 
 	private void AdMob ()
 	{
-		admob = gameObject.AddComponent<AdMobPlugin> ();
+		admob = gameObject.GetComponent<AdMobPlugin> ();
 
 		admob.CreateBanner(AD_UNIT_ID, AdMobPlugin.AdSize.SMART_BANNER, true, string.Empty, false);
 		admob.RequestAd();

@@ -24,8 +24,8 @@ public class Play_My_Sound : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The object is only destroyed while game sound is on, so with sound off it is kept.
-		if(!audio_s.isPlaying && ApplicationModel.game_sound)
+		// With sound off nothing plays, so the object goes at once.
+		if(!audio_s.isPlaying)
 		{
 			UnityEngine.Object.Destroy(gameObject);
 		}

@@ -6,15 +6,16 @@ public class Puck_Animation : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Needs an object named JumpingPuck that has an Animator.
+		// Needs an object named JumpingPuck that has an Animator; a legacy Animation beside it is
+		// optional.
 		anim = GameObject.Find ("JumpingPuck").GetComponent<Animator>();
-		Debug.Log ((((Animator)anim).animation).ToString() );
+		Debug.Log (((Animator)anim).animation);
 
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if(!anim.animation.isPlaying)
+		if(anim.animation != null && !anim.animation.isPlaying)
 		{
 		}
 

@@ -26,9 +26,9 @@ public class Victory_Scripts : MonoBehaviour {
 		vm = GameObject.Find ("Victory_Message").GetComponent<Text>();
 
 		 if (ApplicationModel.victory_message == 1) {
-			// Local player won
-			new_mat.SetTexture("_MainTex", new_tex);
-			new_mat2.SetTexture("_MainTex", new_tex2);
+			// Local player won: the player's red on Top1, the opponent's blue on SadTop1
+			new_mat.SetTexture("_MainTex", new_tex2);
+			new_mat2.SetTexture("_MainTex", new_tex);
 			vm.text = "Congratulations\nYou Won!";
 
 			// sound_name is set in the same frame as Instantiate, before Unity calls the new
@@ -132,8 +132,7 @@ public class Victory_Scripts : MonoBehaviour {
 		} else {
 			// Something went horribly wrong
 			vm.text = "Error! Error!\nWho won?";
-			// Unlike the two result branches, this puts the red texture on Top1 and blue on
-			// SadTop1.
+			// As on a win, this puts the red texture on Top1 and blue on SadTop1.
 			new_mat.SetTexture("_MainTex", new_tex2);
 			new_mat2.SetTexture("_MainTex", new_tex);
 

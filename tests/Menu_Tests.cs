@@ -87,16 +87,17 @@ public class Menu_Flow_Tests : Game_Test
 	}
 
 	[Fact]
-	public void Online_sign_in_turns_on_achievements_and_leaderboards_and_ads_refresh_every_twenty_seconds()
+	public void Refused_sign_in_keeps_achievements_and_leaderboards_off_and_ads_refresh_every_twenty_seconds()
 	{
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Main_Menu_Controls menu = Open_Menu();
 
+		// The sign-in stand-in refuses, so online mode stays off.
 		Assert.True(GooglePlayGames.PlayGamesPlatform.activated);
-		Assert.True(ApplicationModel.online_mode_enabled);
-		Assert.True(Find<UnityEngine.UI.Button>("Achievements").interactable);
-		Assert.True(Find<UnityEngine.UI.Button>("Leaderboards").interactable);
-		AdMobPlugin ads = System.Linq.Enumerable.Single(Object.FindObjectsOfType<AdMobPlugin>(), a => a.ads_requested > 0);
+		Assert.False(ApplicationModel.online_mode_enabled);
+		Assert.False(Find<UnityEngine.UI.Button>("Achievements").interactable);
+		Assert.False(Find<UnityEngine.UI.Button>("Leaderboards").interactable);
+		AdMobPlugin ads = Only<AdMobPlugin>();
 		Assert.Equal(1, ads.banners_shown);
 
 		Scenes.Step(1010);

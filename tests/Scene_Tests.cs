@@ -20,7 +20,7 @@ public class Victory_Tests : Game_Test
 		Assert.Null(Find<MeshFilter>("Top1:pCylinder1").mesh);
 		Assert.Equal("Japan", GameObject.Find("Top1:pCylinder1").transform.Find("Top(Clone)/Top1:pCylinder1").GetComponent<MeshRenderer>().material.GetTexture("_MainTex").name);
 		Assert.NotNull(Find<MeshFilter>("SadTop1:pCylinder1").mesh);
-		Assert.Equal("RedTop1", Top_Skin("SadTop1:pCylinder1").name);
+		Assert.Equal("BlueTop1", Top_Skin("SadTop1:pCylinder1").name);
 
 		Only<Victory_Scripts>().Load_Main_Menu();
 		Assert.Equal("Resized", Application.loadedLevelName);
@@ -68,6 +68,12 @@ public class Victory_Tests : Game_Test
 		camera.AddComponent<Camera>();
 		camera.AddComponent<Produce_Render>();
 		Scenes.Make("Declare").AddComponent<TestDeclare>();
+		// A message with stagger off animates all its letters at once and clears itself.
+		GameObject together = (GameObject)Object.Instantiate(Resources.Load("GUI/Exclaim"));
+		Exclaim_Generator unstaggered = together.GetComponentInChildren<Exclaim_Generator>();
+		unstaggered.exclamation_string = "Ok";
+		unstaggered.stagger = false;
+		unstaggered.delete_flag = true;
 		Scenes.Step(2);
 		Assert.Equal(2, Object.FindObjectsOfType<Text>().Count(t => t.text == "G"));
 		Assert.Equal(2, Object.FindObjectsOfType<Text>().Count(t => t.text == "!"));
@@ -79,9 +85,12 @@ public class Victory_Tests : Game_Test
 		Assert.Null(GameObject.Find("Ex2"));
 		Assert.Equal(1600, Object.FindObjectsOfType<Timed_Eraser>().Length);
 		Assert.Null(GameObject.Find("Confetti"));
+		// The box's bounce has calmed down to the size it was given.
+		Assert.Equal(new Vector3(3f, 2f, 1f), Only<Exclaim_Back_Script>().GetComponentInChildren<Image>().transform.localScale);
 
 		Scenes.Step(360);
 		Assert.Empty(Object.FindObjectsOfType<Timed_Eraser>());
+		Assert.True(together == null);
 	}
 }
 
@@ -121,6 +130,12 @@ public class Editor_Tests : Game_Test
 		Click(new Vector3(38.9f, 0.85f, 0f));
 		Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(38.5f, 0.85f, 2f));
 		Scenes.Step(2);
+		Assert.Equal(2f, editor.pucks[0].transform.position.z, 2);
+		// A second click drops it there.
+		Click(new Vector3(38.5f, 0.85f, 2f));
+		Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(39f, 0.85f, 0f));
+		Scenes.Step(2);
+		Assert.False(editor.pickup);
 		Assert.Equal(2f, editor.pucks[0].transform.position.z, 2);
 
 		string root = Directory.GetCurrentDirectory();

@@ -237,7 +237,7 @@ public class Settings_Tests : Game_Test
 		bounce.SendMessage("OnTriggerEnter", puck.AddComponent<BoxCollider>());
 		Assert.Equal(new Vector3(-3f, 0f, 0f), puck.GetComponent<Rigidbody>().velocity);
 		Assert.Empty(AudioSource.played);
-		Assert.NotNull(GameObject.Find("Play_My_Sound(Clone)"));
+		Assert.Null(GameObject.Find("Play_My_Sound(Clone)"));
 
 		// Nor does the cheer on a win.
 		ApplicationModel.victory_message = 1;
