@@ -6,12 +6,14 @@ public class Multiplayer_Join : MonoBehaviour {
 	private GameObject host_panel;
 	private Canvas host_list;
 	private HostData[] hostList;
+	// The list the join buttons were built from; a button's index points into it.
+	private HostData[] shown_hosts;
 	private Main_Menu_Controls main_menu;
 	private string typeName = "ShuffleMaster";
 	private float polling_timer;
 	/// <summary>
-	/// The starting value of -1 never equals a list length, so the first list that arrives always
-	/// builds buttons, even an empty one.
+	/// The number of hosts the buttons show, -1 before the first list arrives; that first list
+	/// always builds buttons, even an empty one.
 	/// </summary>
 	private int current_hosts = -1;
 
@@ -68,7 +70,7 @@ public class Multiplayer_Join : MonoBehaviour {
 	}
 
 	void Update(){
-		//Update hostList every 5 seconds, only if there's change
+		//Update hostList every 5 seconds, and the buttons with each new list
 		if (Network.isClient == false && Network.isServer == false)
 		{
 			// polling_timer starts at 0, so the first refresh in Update happens on the very first
@@ -80,9 +82,9 @@ public class Multiplayer_Join : MonoBehaviour {
 				RefreshHostList();
 			}
 			if (hostList != null){
-				// The list is rebuilt only when the count changes. A host that is swapped for
-				// another keeps the old button.
-				if (hostList.Length != current_hosts)
+				// The buttons are rebuilt for each new list, so a host swapped for another gets
+				// its own button.
+				if (hostList != shown_hosts)
 				{
 					current_hosts = hostList.Length;
 					Update_Host_List();
@@ -103,8 +105,13 @@ public class Multiplayer_Join : MonoBehaviour {
 		float pos_y = 0f;
 		float height_buffer = 250f;
 
-		// Existing buttons are never removed, so a new count adds a second set on top of the old
-		// one.
+		// The old list's buttons go, so no stale button stays on the panel.
+		foreach (Transform old_button in host_panel.transform)
+		{
+			Destroy(old_button.gameObject);
+		}
+		shown_hosts = hostList;
+
 		for (int i=0; i<hostList.Length; i++)
 		{
 			Debug.Log("Making: " + hostList[i].gameName);
@@ -152,9 +159,8 @@ public class Multiplayer_Join : MonoBehaviour {
 	private void Connect_To_Game(int index){
 		Debug.Log("Button " + index + " pressed!");
 		ApplicationModel.networked_game = true;
-		// The index refers to the list as it was when the button was built. A later poll can
-		// replace hostList, so the index may point to a different host or fall out of range.
-		JoinServer (hostList [index]);
+		// The index refers to the list the buttons were built from, whatever a later poll brings.
+		JoinServer (shown_hosts [index]);
 		Hide_Join_Panel ();
 
 		//Load the networked game controls

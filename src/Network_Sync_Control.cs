@@ -19,6 +19,8 @@ public class Network_Sync_Control : MonoBehaviour {
 	
 	private Main_Menu_Controls main_menu;
 	private HostData[] hostList;
+	// The list the join buttons were built from; a button's index points into it.
+	private HostData[] shown_hosts;
 	private bool display_network_screen;
 	private bool network_connected;
 	private bool host_screen_loaded;
@@ -121,9 +123,9 @@ public class Network_Sync_Control : MonoBehaviour {
 				if(hostList != null)
 				{
 					
-					// Buttons are rebuilt only when the number of hosts changes, so a host
-					// replaced by another one is not shown.
-					if(hostList.Length != current_hosts)
+					// Buttons are rebuilt for each new list, so a host replaced by another one
+					// is shown.
+					if(hostList != shown_hosts)
 					{
 						current_hosts = hostList.Length;
 						Update_Host_List();
@@ -279,6 +281,13 @@ public class Network_Sync_Control : MonoBehaviour {
 			return;
 		}
 		
+		// The old list's buttons go, so no stale button stays on the list.
+		foreach (Transform old_button in hostslist_canvas.transform)
+		{
+			UnityEngine.Object.Destroy(old_button.gameObject);
+		}
+		shown_hosts = hostList;
+
 		//initialiize stuff
 		float button_position_y = 0.0f;
 		float button_y_offset = 250.0f;
@@ -341,7 +350,7 @@ public class Network_Sync_Control : MonoBehaviour {
 		ApplicationModel.hosting_network_game = false;
 		my_network_id = 2;
 		current_throwing_player = 1;
-		JoinServer(hostList[index]);
+		JoinServer(shown_hosts[index]);
 		
 	}
 	

@@ -5,6 +5,14 @@ using Xunit;
 
 public class Network_Tests : Game_Test
 {
+	/// <summary>After a second host has registered and the next poll has come, the join buttons' texts.</summary>
+	static string[] Buttons_After_A_Second_Host(string game_type)
+	{
+		MasterServer.RegisterHost(game_type, "Third device");
+		Scenes.Step(260);
+		return Object.FindObjectsOfType<Button>().Where(b => b.name == "Join game button").Select(b => b.GetComponentInChildren<Text>().text).ToArray();
+	}
+
 	/// <summary>The other device's sync object, its view linked to this one's.</summary>
 	static Network_Sync_Control Other_Device(Network_Sync_Control local)
 	{
@@ -76,6 +84,7 @@ public class Network_Tests : Game_Test
 		Network_Sync_Control sync = Find<Network_Sync_Control>("Network_Sync");
 		Network_Sync_Control host = Other_Device(sync);
 		Assert.Equal("Local: Other device", GameObject.Find("Join game button").GetComponentInChildren<Text>().text);
+		Assert.Equal(new[] { "Local: Other device", "Local: Third device" }, Buttons_After_A_Second_Host("Shuffleboard"));
 
 		Find<Button>("Join game button").onClick.Invoke();
 		Assert.True(Network.isClient);
@@ -157,6 +166,7 @@ public class Network_Tests : Game_Test
 		join.Display_Join_Panel();
 		Assert.False(menu.menu_canvas.enabled);
 		Assert.Equal("Local: Other device", GameObject.Find("Join game button").GetComponentInChildren<Text>().text);
+		Assert.Equal(new[] { "Local: Other device", "Local: Third device" }, Buttons_After_A_Second_Host("ShuffleMaster"));
 		Find<Button>("Join game button").onClick.Invoke();
 		Assert.True(Network.isClient && ApplicationModel.networked_game);
 		Assert.Equal(2, Find<Network_Sync_Control>("Network_Sync").my_network_id);
