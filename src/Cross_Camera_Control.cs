@@ -198,9 +198,8 @@ public class Cross_Camera_Control : MonoBehaviour {
 				break;
 			}
 		} else {
-			// With no puck assigned, the camera falls back to throw spot 0 whatever the direction
-			// is.
-			transform.position = throw_locations[0];
+			// With no puck assigned, the camera falls back to the throw spot of its direction.
+			transform.position = throw_locations[camera_direction];
 		}
 	}
 }

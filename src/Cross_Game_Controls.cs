@@ -1467,12 +1467,14 @@ public class Cross_Game_Controls : MonoBehaviour {
 						sliders_in_play[count_index].current_location = throw_position;
 					}
 				}else{
-					// Between throws the score target is checked again so the challenge can be
-					// passed as soon as a moving puck settles into scoring position, not just when
-					// the next puck is requested.
+					// Between throws the score target is checked again, on a fresh score, so the
+					// challenge can be passed as soon as a moving puck settles into scoring
+					// position, not just when the next puck is requested. The zone and knockout
+					// targets must stand met as the last puck request found them.
 					if (challenge_min_score_number != -1){
 						if (!game_over){
-							if (red_score >= challenge_min_score_number){
+							Calculate_Current_Score();
+							if (red_score >= challenge_min_score_number && z1_check && z2_check && z3_check && z4_check && z5_check && knockout_check){
 								
 								GameObject loaded_dialog = (GameObject)Instantiate(Resources.Load("General_YesNo_Dialog"));
 								yesno_dialog = loaded_dialog.GetComponent<General_YesNo_Dialog>();
@@ -2091,7 +2093,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 	void Unlock_SP_Achievements(int level_to_award){
 
 		// Each list holds seven entries, one per opponent; level_to_award indexes them directly,
-		// so a saved level of 7 or more would go past the end.
+		// and a saved level of 7 or more, past the last opponent, has none left to award.
 		string[] shuffleboard_achievements = new string[] {"SHUFFLE_ACHIEVEMENT_ID_1", "SHUFFLE_ACHIEVEMENT_ID_2", "SHUFFLE_ACHIEVEMENT_ID_3", "SHUFFLE_ACHIEVEMENT_ID_4", "SHUFFLE_ACHIEVEMENT_ID_5", "SHUFFLE_ACHIEVEMENT_ID_6", "SHUFFLE_ACHIEVEMENT_ID_7"};
 
 		
@@ -2099,7 +2101,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 
 		string[] angleboard_achievements = new string[] {"ANGLE_ACHIEVEMENT_ID_1", "ANGLE_ACHIEVEMENT_ID_2", "ANGLE_ACHIEVEMENT_ID_3", "ANGLE_ACHIEVEMENT_ID_4", "ANGLE_ACHIEVEMENT_ID_5", "ANGLE_ACHIEVEMENT_ID_6", "ANGLE_ACHIEVEMENT_ID_7"}; 
 		
-		if (ApplicationModel.online_mode_enabled){
+		if (ApplicationModel.online_mode_enabled && level_to_award < crossboard_achievements.Length){
 			
 			if (shuffleboard){
 				Social.ReportProgress(shuffleboard_achievements[level_to_award] , 100d, (bool success) => {});

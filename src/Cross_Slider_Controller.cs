@@ -371,12 +371,12 @@ public class Cross_Slider_Controller : MonoBehaviour {
 
 							network_game_controls.next_slider = true;
 
-							if (!out_of_play) {
-								if (transform.position.y < 0.75f) {
-									out_of_play = true; 
-									GameObject play_sound = (GameObject)Instantiate (Resources.Load ("Play_My_Sound"));
-									play_sound.GetComponent<Play_My_Sound> ().sound_name = "Fail1";
-								}
+							// Update may have marked a fallen puck out of play already; it still
+							// gets the fail sound here.
+							if (transform.position.y < 0.75f) {
+								out_of_play = true; 
+								GameObject play_sound = (GameObject)Instantiate (Resources.Load ("Play_My_Sound"));
+								play_sound.GetComponent<Play_My_Sound> ().sound_name = "Fail1";
 							}
 							ApplicationModel.hide_buttons = false;
 							active_counter = false;

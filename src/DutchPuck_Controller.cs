@@ -436,5 +436,14 @@ public class DutchPuck_Controller : MonoBehaviour {
 	}	// END of Check_For_Bouncebacks
 	
 	
+	// A puck removed while its sound still plays gives its place in the shared counter back
+	void OnDestroy () {
+	
+		if (sound_playing) {
+			ApplicationModel.puck_sounds_playing--;
+		}
+	}
+	
+	
 
 }

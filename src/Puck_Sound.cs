@@ -35,7 +35,7 @@ public class Puck_Sound : MonoBehaviour
 		if (sound_playing==true && audios.isPlaying==false)
 		{
 			// This is a counter shared by every puck. It is decremented exactly once per clack
-			// started, paired with the increment below.
+			// started, paired with the increment below, here or in OnDestroy.
 			ApplicationModel.puck_sounds_playing--;
 			sound_playing=false;
 		}
@@ -68,4 +68,12 @@ public class Puck_Sound : MonoBehaviour
 	}
 }
 	
+	void OnDestroy()
+	{
+		// A puck removed while its clack still plays gives its place in the counter back.
+		if (sound_playing==true)
+		{
+			ApplicationModel.puck_sounds_playing--;
+		}
+	}
 }

@@ -30,9 +30,8 @@ public class Slide_Sound : MonoBehaviour
 	
 	void Update()
 	{
-		// A normalized velocity has length 1 whenever the puck moves noticeably and 0 when it is
-		// still. So v is about 1 or 0, and the volume is either full or silent.
-		float v = Mathf.Abs(Vector3.Distance(rb.velocity.normalized, Vector3.zero));
+		// v is the puck's speed, so the volume grows with it.
+		float v = Mathf.Abs(Vector3.Distance(rb.velocity, Vector3.zero));
 		if (v > 0.3f)
 		{
 			audios.volume = volume * v;

@@ -220,10 +220,6 @@ public class Slider_Controller : MonoBehaviour {
 					// Handle native touch events
 					foreach (Touch touch in Input.touches) 
 					{
-						// Holds the hit point from the last touch so the release can tell whether
-						// the finger ended moving back towards the player.
-						previous_hit = hit.point;// Store it to check if we are going away at the end
-						
 						if (touch.phase == TouchPhase.Began) 
 						{
 							moving_counter = true;
@@ -234,6 +230,10 @@ public class Slider_Controller : MonoBehaviour {
 						}
 						if (touch.phase == TouchPhase.Moved) 
 						{
+							
+							// Holds the hit point of the move before, so the release can tell
+							// whether the finger ended moving back towards the player.
+							previous_hit = hit.point;// Store it to check if we are going away at the end
 							
 							// Work out what we have hit
 							Vector3 touch_pos = touch.position;

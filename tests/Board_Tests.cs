@@ -163,6 +163,18 @@ public class Board_Tests : Game_Test
 		Set(game, "game_over", true);
 		Scenes.Step();
 		Assert.Equal(3, PlayerPrefs.GetInt("BounceLevel"));
+
+		// Past the seventh opponent a win still counts, with no achievement left to report.
+		Scenes.Register();
+		PlayerPrefs.SetInt("AngleLevel", 7);
+		game = Start_Board(loader => loader.Load_Angleboard_Tournament(), 0);
+		Scenes.Step(2);
+		ApplicationModel.online_mode_enabled = true;
+		Set(game, "red_match_score", 15);
+		Set(game, "game_over", true);
+		Scenes.Step();
+		Assert.Equal(8, PlayerPrefs.GetInt("AngleLevel"));
+		Assert.Empty(Social.progress_reported);
 	}
 
 	[Fact]

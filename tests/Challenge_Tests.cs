@@ -87,6 +87,22 @@ public class Challenge_Tests : Game_Test
 	}
 
 	[Fact]
+	public void A_score_target_met_between_throws_passes_only_with_the_other_targets_met()
+	{
+		PlayerPrefs.SetString("Challenges", "10000");
+		Open_Menu();
+		// The first challenge's board and layout with a score of 1 to reach and three knockouts, one
+		// more than the blue pucks there.
+		Find<CrossBoard_Loader>("CrossBoard_Load").Load_Challenge("1", "Score and knock", "", "Cross", "CrossCentre", "3", "1", "-1", "-1", "-1", "-1", "-1", "3", 0, "NULL", "NULL");
+		Scenes.Step(2);
+		Only<General_Dialog>().Close_Dialog();
+
+		General_YesNo_Dialog result = Play_Until_Result(Only<Cross_Game_Controls>());
+		Assert.Equal("Sorry, you failed the challenge! Do you want to try again or just admit defeat?", result.message);
+		Assert.Equal("10000", PlayerPrefs.GetString("Challenges"));
+	}
+
+	[Fact]
 	public void Knock_out_challenge_is_passed_by_knocking_a_blue_puck_off_the_board()
 	{
 		PlayerPrefs.SetString("Challenges", "###00");

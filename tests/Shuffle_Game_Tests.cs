@@ -34,6 +34,16 @@ public class Shuffle_Game_Tests : Game_Test
 		Scenes.Step(30);
 		Assert.Equal(1.4f, red.transform.position.z, 3);
 
+		// Nor is a drag up the table pulled back before the finger lifts.
+		foreach ((float z, TouchPhase phase) in new[] { (1.4f, TouchPhase.Began), (1.6f, TouchPhase.Moved), (1.9f, TouchPhase.Moved), (1.7f, TouchPhase.Moved), (1.7f, TouchPhase.Ended) })
+		{
+			Input.touches = new[] { new Touch { position = Camera.main.WorldToScreenPoint(new Vector3(0f, 1.63f, z)), phase = phase } };
+			Scenes.Step();
+		}
+		Input.touches = new Touch[0];
+		Assert.Equal(Vector3.zero, red.GetComponent<Rigidbody>().velocity);
+		Scenes.Step(30);
+
 		// A round whose last puck, blue's, is the best goes to blue: red in zone 2, blue off the
 		// side of the table, red in zone 1 behind the first, blue's last in zone 3.
 		Throw(-0.2f, -0.2f, 1.78f);
