@@ -289,7 +289,7 @@ public class Add_Commentary : MonoBehaviour {
 		GameObject exclaim_back = (GameObject)Instantiate (Resources.Load ("GUI/Exclaim_Back"));
 		b1 = exclaim_back.GetComponent<Exclaim_Back_Script> ();
 		// Random.Range(0, 5) picks one of box0 to box4.
-		b1.background_image = Resources.Load<Sprite> ("GUI/Backgrounds/box" + UnityEngine.Random.Range (0, 5).ToString ()) as Sprite;
+		b1.background_image = Resources.Load<Sprite> ("GUI/Backgrounds/box" + UnityEngine.Random.Range (0, 5).ToString ());
 
 		b1.background_scale = new Vector3 (3.0f, 2.0f, 0.0f);
 		b1.delay = true;

@@ -65,7 +65,7 @@ public class Confetti : MonoBehaviour {
 				// toward negative z.
 				r.AddForce(new Vector3( Random.Range(-power, power), power/10, Random.Range(-power, -power*3) ) );
 
-				r.AddTorque( new Vector3( (float)Random.Range(0, 1000),(float)Random.Range(0, 1000), 0.0f) );
+				r.AddTorque( new Vector3( Random.Range(0, 1000),Random.Range(0, 1000), 0.0f) );
 			
        			SpriteRenderer s = newblock.AddComponent<SpriteRenderer>();
        			s.sprite = blocks[count_sprite];

@@ -79,10 +79,10 @@ public class DutchPuck_Controller : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		this_rigid_body = this.gameObject.GetComponent<Rigidbody>() as Rigidbody;
+		this_rigid_body = this.gameObject.GetComponent<Rigidbody>();
 		
-		audio_s = this.gameObject.AddComponent<AudioSource> () as AudioSource;
-		audio_c = Resources.Load<AudioClip>("Sounds/WoodenPuck") as AudioClip;
+		audio_s = this.gameObject.AddComponent<AudioSource> ();
+		audio_c = Resources.Load<AudioClip>("Sounds/WoodenPuck");
 		
 		audio_s.clip = audio_c;
 		audio_s.playOnAwake = false;

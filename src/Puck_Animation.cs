@@ -9,7 +9,7 @@ public class Puck_Animation : MonoBehaviour {
 		// Needs an object named JumpingPuck that has an Animator; a legacy Animation beside it is
 		// optional.
 		anim = GameObject.Find ("JumpingPuck").GetComponent<Animator>();
-		Debug.Log (((Animator)anim).animation);
+		Debug.Log (anim.animation);
 
 	}
 	

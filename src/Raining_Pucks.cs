@@ -132,7 +132,7 @@ public class Raining_Pucks : MonoBehaviour
 		
 		
 		//load in skin image
-		Texture2D skin=(Texture2D)Resources.Load<Texture2D>("Boards/Tops/Designs/"+current_skin);
+		Texture2D skin=Resources.Load<Texture2D>("Boards/Tops/Designs/"+current_skin);
 		
 		//apply to skin to puck
 		top_renderer.material.SetTexture("_MainTex", skin);
@@ -163,7 +163,7 @@ public class Raining_Pucks : MonoBehaviour
 		
 		
 		//load in skin image
-		Texture2D skin=(Texture2D)Resources.Load<Texture2D>("Boards/Tops/Designs/"+current_skin_opp);
+		Texture2D skin=Resources.Load<Texture2D>("Boards/Tops/Designs/"+current_skin_opp);
 		
 		//apply to skin to puck
 		top_renderer_opp.material.SetTexture("_MainTex", skin);

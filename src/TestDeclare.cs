@@ -69,7 +69,7 @@ public class TestDeclare : MonoBehaviour {
 		GameObject gui_ex3 = (GameObject)Instantiate(Resources.Load("GUI/Exclaim_Back"));
 		
 		Exclaim_Back_Script bscr = gui_ex3.GetComponent<Exclaim_Back_Script>();
-		bscr.background_image = (Sprite)Resources.Load<Sprite>("GUI/Backgrounds/box5");
+		bscr.background_image = Resources.Load<Sprite>("GUI/Backgrounds/box5");
 		bscr.background_scale = new Vector2(3,2);
 		bscr.delay = true;
 		bscr.delaytimer = 1.0f;

@@ -86,7 +86,7 @@ public class Tutorial_Manager : MonoBehaviour {
 		string line; 
 		int current_row = 0;
 		StringReader reader = null;
-		TextAsset my_text = (TextAsset)Resources.Load<TextAsset>("Tutorial/Tutorials");
+		TextAsset my_text = Resources.Load<TextAsset>("Tutorial/Tutorials");
 		if(my_text!=null)
 		{
 			reader = new StringReader(my_text.text);
