@@ -148,7 +148,7 @@ public class Challenge_Selection : MonoBehaviour {
 			level_buttons[count].name = "Challenge Button: " + count.ToString();
 			
 			RectTransform trans = level_buttons[count].AddComponent<RectTransform>();
-			CanvasRenderer renderer = level_buttons[count].AddComponent<CanvasRenderer>();
+			level_buttons[count].AddComponent<CanvasRenderer>();
 			Image img = level_buttons[count].AddComponent<Image>();
 			Button btn = level_buttons[count].AddComponent<Button>();
 			

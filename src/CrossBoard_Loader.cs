@@ -22,7 +22,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 	public void Load_Crossboard(){
 		Canvas twoPlayer = GameObject.Find("Two_Player").GetComponent<Canvas>();
 		twoPlayer.enabled = false;
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/CrossboardRoom"));
+		Instantiate(Resources.Load("Rooms/CrossboardRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		// Other scripts look the controller up by this exact name (Cross_Arrow_Buttons does
 		// GameObject.Find("CrossGame Controls")), so the rename must happen before any of them
@@ -36,7 +36,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 	public void Load_Crossboard_Single_Player(){
 		Canvas onePlayer = GameObject.Find("One_Player").GetComponent<Canvas>();
 		onePlayer.enabled = false;
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/CrossboardRoom"));
+		Instantiate(Resources.Load("Rooms/CrossboardRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		crossGame.name = "CrossGame Controls";
 		// Flags are set right after Instantiate and before the controller's Start runs on a later
@@ -52,7 +52,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 	public void Load_Angleboard_Single_Player(){
 		Canvas onePlayer = GameObject.Find("One_Player").GetComponent<Canvas>();
 		onePlayer.enabled = false;
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/AngleBoardRoom"));
+		Instantiate(Resources.Load("Rooms/AngleBoardRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		crossGame.name = "CrossGame Controls";
 		crossGame.GetComponent<Cross_Game_Controls>().single_player = true;
@@ -69,7 +69,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 	public void Load_Demolitionboard_Single_Player(){
 		Canvas onePlayer = GameObject.Find("One_Player").GetComponent<Canvas>();
 		onePlayer.enabled = false;
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/CrossboardRoom"));
+		Instantiate(Resources.Load("Rooms/CrossboardRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		crossGame.name = "CrossGame Controls";
 		crossGame.GetComponent<Cross_Game_Controls>().single_player = true;
@@ -77,7 +77,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 		crossGame.GetComponent<Cross_Game_Controls>().crossboard = false;
 
 		// Demolition mode needs the extra "Stack" prefab on top of the crossboard room.
-		GameObject stackGame = (GameObject)Instantiate(Resources.Load("Stack"));
+		Instantiate(Resources.Load("Stack"));
 
 		menus.Clear_Menus();
 	}
@@ -85,14 +85,14 @@ public class CrossBoard_Loader : MonoBehaviour {
 	public void Load_Demolitionboard_Multi_Player(){
 		Canvas twoPlayer = GameObject.Find("Two_Player").GetComponent<Canvas>();
 		twoPlayer.enabled = false;
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/CrossboardRoom"));
+		Instantiate(Resources.Load("Rooms/CrossboardRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		crossGame.name = "CrossGame Controls";
 		crossGame.GetComponent<Cross_Game_Controls>().single_player = false;
 		crossGame.GetComponent<Cross_Game_Controls>().demolition_game = true;
 		crossGame.GetComponent<Cross_Game_Controls>().crossboard = false;
 
-		GameObject stackGame = (GameObject)Instantiate(Resources.Load("Stack"));
+		Instantiate(Resources.Load("Stack"));
 
 		menus.Clear_Menus();
 	}
@@ -100,7 +100,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 	public void Load_Shuffleboard_Single_Player(){
 		Canvas onePlayer = GameObject.Find("One_Player").GetComponent<Canvas>();
 		onePlayer.enabled = false;
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/ShuffleboardRoom"));
+		Instantiate(Resources.Load("Rooms/ShuffleboardRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		crossGame.name = "CrossGame Controls";
 		crossGame.GetComponent<Cross_Game_Controls>().single_player = true;
@@ -118,7 +118,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 		twoPlayer.enabled = false;
 
 		// The shuffleboard multiplayer game uses the crossboard room with shuffleboard flags set.
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/CrossboardRoom"));
+		Instantiate(Resources.Load("Rooms/CrossboardRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		crossGame.name = "CrossGame Controls";
 		crossGame.GetComponent<Cross_Game_Controls>().single_player = false;
@@ -145,19 +145,19 @@ public class CrossBoard_Loader : MonoBehaviour {
 		switch(challenge_board){
 
 		case "Shuffle":
-			GameObject shuffleRoom = (GameObject)Instantiate(Resources.Load("Rooms/ShuffleboardRoom"));
+			Instantiate(Resources.Load("Rooms/ShuffleboardRoom"));
 			break;
 
 		case "Angle":
-			GameObject angleRoom = (GameObject)Instantiate(Resources.Load("Rooms/AngleBoardRoom"));
+			Instantiate(Resources.Load("Rooms/AngleBoardRoom"));
 			break;
 
 		case "Cross":
-			GameObject crossRoom = (GameObject)Instantiate(Resources.Load("Rooms/CrossboardRoom"));
+			Instantiate(Resources.Load("Rooms/CrossboardRoom"));
 			break;
 
 		case "Sjoelen":
-			GameObject dutchRoom = (GameObject)Instantiate(Resources.Load("Rooms/DutchBoardRoom"));
+			Instantiate(Resources.Load("Rooms/DutchBoardRoom"));
 			break;
 		}
 
@@ -215,7 +215,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 		Display_Tutorial("Dutchboard_Tournament");
 		Canvas onePlayer = GameObject.Find("One_Player").GetComponent<Canvas>();
 		onePlayer.enabled = false;
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/DutchBoardRoom"));
+		Instantiate(Resources.Load("Rooms/DutchBoardRoom"));
 		GameObject dutchGame = (GameObject)Instantiate(Resources.Load("Dutchgame"));
 		dutchGame.name = "DutchGame Controls";
 		
@@ -226,7 +226,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 		Display_Tutorial("Shuffleboard_Tournament");
 		Canvas onePlayer = GameObject.Find("One_Player").GetComponent<Canvas>();
 		onePlayer.enabled = false;
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/ShuffleboardRoom"));
+		Instantiate(Resources.Load("Rooms/ShuffleboardRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		crossGame.name = "CrossGame Controls";
 		crossGame.GetComponent<Cross_Game_Controls>().single_player = true;
@@ -244,7 +244,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 		Display_Tutorial("Crossboard_Tournament");
 		Canvas onePlayer = GameObject.Find("One_Player").GetComponent<Canvas>();
 		onePlayer.enabled = false;
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/CrossboardRoom"));
+		Instantiate(Resources.Load("Rooms/CrossboardRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		crossGame.name = "CrossGame Controls";
 		crossGame.GetComponent<Cross_Game_Controls>().single_player = true;
@@ -257,7 +257,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 	public void Load_Angleboard_Tournament(){
 		Canvas onePlayer = GameObject.Find("One_Player").GetComponent<Canvas>();
 		onePlayer.enabled = false;
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/AngleBoardRoom"));
+		Instantiate(Resources.Load("Rooms/AngleBoardRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		crossGame.name = "CrossGame Controls";
 		crossGame.GetComponent<Cross_Game_Controls>().single_player = true;
@@ -271,7 +271,7 @@ public class CrossBoard_Loader : MonoBehaviour {
 	public void Load_Bounceboard_Tournament(){
 		Canvas onePlayer = GameObject.Find("One_Player").GetComponent<Canvas>();
 		onePlayer.enabled = false;
-		GameObject newRoom = (GameObject)Instantiate(Resources.Load("Rooms/BounceRoom"));
+		Instantiate(Resources.Load("Rooms/BounceRoom"));
 		GameObject crossGame = (GameObject)Instantiate(Resources.Load("Crossgame"));
 		crossGame.name = "CrossGame Controls";
 		crossGame.GetComponent<Cross_Game_Controls>().single_player = true;

@@ -793,9 +793,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 						    float.TryParse(extracted_z, out temp_y) &&
 						    float.TryParse(extracted_value, out temp_z)){
 							
-							Vector3 temp = new Vector3(temp_x, temp_y, temp_z);
-							
-							remote_location_of_puck[place] = temp;
+							remote_location_of_puck[place] = new Vector3(temp_x, temp_y, temp_z);
 						}
 						
 						extracted_y = string.Empty;
@@ -815,8 +813,6 @@ public class Cross_Game_Controls : MonoBehaviour {
 	private void Calculate_Current_Score(){
 		
 		if (bounceboard){
-			
-			int score = 0;
 			
 			red_score = 0;
 			blue_score = 0;
@@ -1040,8 +1036,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 		
 	private float Calculate_Puck_Distance(int index){
 		
-		float distance = sliders_in_play[index].current_distance;	
-		return distance;
+		return sliders_in_play[index].current_distance;
 	}	
 		
 	private int Calculate_Puck_Score(int index){
@@ -1315,9 +1310,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 	
 	void Import_Puck_Layout(){
 		
-		int x = sliders_in_play.Length;
-		
-		for (int i=0; i<x; i++){
+		for (int i=0; i<sliders_in_play.Length; i++){
 			distance[i] = 9999; 
 			sort_distance[i] = 9999; 
 			player_puck[i] = -1; 
@@ -1702,14 +1695,12 @@ public class Cross_Game_Controls : MonoBehaviour {
 	
 	public static void Unlock_New_Challenges(int challenge_actual_level, string challenge_achievement){
 			
-			int temp_level = challenge_actual_level;
-			
 			string temp_challenges = PlayerPrefs.GetString("Challenges");
 			
 			// The character at index challenge_actual_level is replaced with "#" and the rest of
 			// the string is kept. Example: "....." with level 2 becomes "..#..". The stored string
 			// must be longer than the level index or Substring throws.
-			temp_challenges = temp_challenges.Substring(0, temp_level) + "#" + temp_challenges.Substring(temp_level + 1, temp_challenges.Length - (temp_level + 1));
+			temp_challenges = temp_challenges.Substring(0, challenge_actual_level) + "#" + temp_challenges.Substring(challenge_actual_level + 1, temp_challenges.Length - (challenge_actual_level + 1));
 			
 			PlayerPrefs.SetString("Challenges" , temp_challenges);
 			PlayerPrefs.Save();
@@ -1868,11 +1859,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 	
 	void Load_Top(){
 		
-		string top_save;
-		Texture2D top_design;
-		
-		top_save = ApplicationModel.puck_skin;
-		top_design = Resources.Load<Texture2D>("Boards/Tops/Designs/" + top_save);
+		Texture2D top_design = Resources.Load<Texture2D>("Boards/Tops/Designs/" + ApplicationModel.puck_skin);
 		top_renderer.material.SetTexture("_MainTex", top_design);
 		
 	}
@@ -1892,11 +1879,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 	
 	void Load_Top_Opp(){
 		
-		string top_save;
-		Texture2D top_design;
-		
-		top_save = ApplicationModel.puck_skin_opp;
-		top_design = Resources.Load<Texture2D>("Boards/Tops/Designs/" + top_save);
+		Texture2D top_design = Resources.Load<Texture2D>("Boards/Tops/Designs/" + ApplicationModel.puck_skin_opp);
 		top_renderer_opp.material.SetTexture("_MainTex", top_design);
 		
 	}

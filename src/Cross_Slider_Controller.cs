@@ -745,11 +745,9 @@ public class Cross_Slider_Controller : MonoBehaviour {
 									pre_penalty_speed = 0; 
 								}
 								
-								float distance_to_travel = mouse_distance;
-
 								// Slow or short flicks (force 130 or less, or under 0.25 forward)
 								// only reposition the puck; the player can try again.
-								if ((speed > 130 && valid_shot) && (distance_to_travel > 0.25)) {
+								if ((speed > 130 && valid_shot) && (mouse_distance > 0.25)) {
 
 								direction = direction.normalized * speed;
 								camera_control.camera_moving = false; 

@@ -225,9 +225,6 @@ public class DutchPuck_Controller : MonoBehaviour {
 		// debug
 		Vector3 touch_location = Vector3.zero;
 		
-		// Sense shift - skip detected touches if this condition is true
-		float sense_range = -1000f;
-		
 		foreach (Touch touch in Input.touches) {
 	
 			Vector3 world_position = touch.position;

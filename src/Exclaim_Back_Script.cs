@@ -41,7 +41,7 @@ public class Exclaim_Back_Script : MonoBehaviour {
 		canvas_obj.transform.parent=transform.gameObject.transform;
 		rt=canvas_obj.AddComponent<RectTransform>();
 
-		CanvasRenderer cr=(CanvasRenderer)canvas_obj.AddComponent<CanvasRenderer>();
+		canvas_obj.AddComponent<CanvasRenderer>();
 
 		load_background_image=canvas_obj.AddComponent<Image>();
 		rt.localPosition=new Vector3(0,0,0);

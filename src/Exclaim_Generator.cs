@@ -97,9 +97,9 @@ public class Exclaim_Generator : MonoBehaviour {
 			exclaim_characters_back[i].transform.parent=exclaim_place.transform;
 			exclaim_characters[i].transform.parent=exclaim_place.transform;
 			exclaim_characters_rect[i]=exclaim_characters[i].AddComponent<RectTransform>();
-			CanvasRenderer cr=(CanvasRenderer)exclaim_characters[i].AddComponent<CanvasRenderer>();
+			exclaim_characters[i].AddComponent<CanvasRenderer>();
 			exclaim_characters_rect_back[i]=exclaim_characters_back[i].AddComponent<RectTransform>();
-			CanvasRenderer cr2=(CanvasRenderer)exclaim_characters_back[i].AddComponent<CanvasRenderer>();
+			exclaim_characters_back[i].AddComponent<CanvasRenderer>();
 			exclaim_characters_text[i]=exclaim_characters[i].AddComponent<UnityEngine.UI.Text>();
 			exclaim_characters_text[i].fontStyle=FontStyle.Normal;
 			exclaim_characters_text[i].fontSize=ourfontsize;

@@ -250,9 +250,7 @@ public class Game_Controller : MonoBehaviour {
 	}
 
 	private float Calculate_Puck_Distance(int index) {
-		float temp_distance = sliders_in_play[index].current_distance;
-
-		return temp_distance;
+		return sliders_in_play[index].current_distance;
 	}
 
 	private int Calculate_Puck_Score(int index) {

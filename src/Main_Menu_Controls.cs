@@ -593,7 +593,7 @@ using UnityEngine.SocialPlatforms;
 
 	public void Display_Options(){
 		Hide_Menu ();
-		GameObject optionsfile = (GameObject)Instantiate(Resources.Load("OptionsMenu"));
+		Instantiate(Resources.Load("OptionsMenu"));
 	}
 
 	public void Tournament_Menu(){

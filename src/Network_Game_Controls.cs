@@ -416,9 +416,7 @@ public class Network_Game_Controls : MonoBehaviour {
 
 	private float Calculate_Puck_Distance(int index)
 	{
-		float distance = sliders_in_play[index].current_distance;
-		
-		return distance;
+		return sliders_in_play[index].current_distance;
 	}
 
 

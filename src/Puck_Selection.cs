@@ -62,13 +62,11 @@ public class Puck_Selection : MonoBehaviour
 		titles[33]="Blue";
 		titles[34]="Purple";
 		
-		int a=titles.Length;
+		puck_skins=new Texture2D[titles.Length];
 		
-		puck_skins=new Texture2D[a];
+		puck_skins_sprites=new Sprite[titles.Length];
 		
-		puck_skins_sprites=new Sprite[a];
-		
-		puck_buttons=new Button[a];
+		puck_buttons=new Button[titles.Length];
 		
 		float inc=400;
 		
@@ -76,7 +74,7 @@ public class Puck_Selection : MonoBehaviour
 		// 7200-34*400 = -6400.
 		float starty=2700+4500;
 		
-		for (int i=0;i<a;i++)
+		for (int i=0;i<titles.Length;i++)
 		{
 			puck_skins[i]=Resources.Load<Texture2D>("Boards/Tops/Designs/"+titles[i]);
 			

@@ -216,7 +216,6 @@ public class Slider_Controller : MonoBehaviour {
 				// at some point
 				if (active_counter && !already_moved) 
 				{
-					var count = Input.touchCount;
 					// Handle native touch events
 					foreach (Touch touch in Input.touches) 
 					{
@@ -238,7 +237,7 @@ public class Slider_Controller : MonoBehaviour {
 							// Work out what we have hit
 							Vector3 touch_pos = touch.position;
 							Ray ray = Camera.main.ScreenPointToRay (touch_pos);	
-							bool hits = Physics.Raycast( ray, out hit, 100f);
+							Physics.Raycast( ray, out hit, 100f);
 							
 							// A drag only moves the puck while the ray hits inside z 1.2 to 2.0
 							// and x -0.24 to 0.24; outside it the puck stays at the last valid

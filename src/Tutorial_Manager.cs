@@ -50,9 +50,8 @@ public class Tutorial_Manager : MonoBehaviour {
 	void Display_Next_Tutorial()
 	{
 		// Now find the relevant screen and display it
-		int rows = tutorial_rows;
 		bool tutorials_exist = false;
-		for (int i = 0; i < rows; i++)
+		for (int i = 0; i < tutorial_rows; i++)
 		{
 			// Check to see if we are a screen to display and of correct number
 			if (tutorials[i,1] == screen_descriptor && int.Parse (tutorials[i,2]) == current_tutorial && !ApplicationModel.hide_tutorials)
