@@ -38,8 +38,8 @@ public class Number_Select : MonoBehaviour {
 		{
 			// With no options set, the list shows "0" to "19".
 			number_of_numbers = 20;
-			options = new string[20];
-			for(int count = 0; count < 20; count ++)
+			options = new string[number_of_numbers];
+			for(int count = 0; count < number_of_numbers; count ++)
 			{
 				options[count] = count.ToString();
 			}
