@@ -55,10 +55,10 @@ public class Counting_Dialog : MonoBehaviour {
 		// Stays set until Close_Dialog.
 		ApplicationModel.wait_for_screen_message = true;
 		
-		Text tex = GameObject.Find("Dialog_Text").GetComponent<Text>();
-		tex.text = message;
-		Text tex2 = GameObject.Find("Button_Text").GetComponent<Text>();
-		tex2.text = button_message;
+		Text message_location = GameObject.Find("Dialog_Text").GetComponent<Text>();
+		message_location.text = message;
+		Text button_message_location = GameObject.Find("Button_Text").GetComponent<Text>();
+		button_message_location.text = button_message;
 		
 		score1_score = GameObject.Find("Score1_Score").GetComponent<Text>();
 		score2_score = GameObject.Find("Score2_Score").GetComponent<Text>();

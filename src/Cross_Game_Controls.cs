@@ -753,10 +753,10 @@ public class Cross_Game_Controls : MonoBehaviour {
 			}
 			
 			if (!transmitting){
+				string extracted_index = string.Empty;
 				string extracted_x = string.Empty;
 				string extracted_y = string.Empty;
 				string extracted_z = string.Empty;
-				string extracted_value = string.Empty;
 				string extracted_network_data = string.Empty;
 				
 				network_locations = network_sync.remote_locations;
@@ -764,19 +764,18 @@ public class Cross_Game_Controls : MonoBehaviour {
 				for (int i=0; i < network_locations.Length; i++){
 					
 					// Each marker closes the field read before it. So the text before "X" is the
-					// index, before "Y" the x, before "Z" the y, and before "#" the z. The names
-					// of the extracted variables are one step behind their contents.
+					// index, before "Y" the x, before "Z" the y, and before "#" the z.
 					if (network_locations.Substring(i,1) == "X"){
-						extracted_x = extracted_network_data;
+						extracted_index = extracted_network_data;
 						extracted_network_data = string.Empty;
 					}else if (network_locations.Substring(i,1) == "Y"){
-						extracted_y = extracted_network_data;
+						extracted_x = extracted_network_data;
 						extracted_network_data = string.Empty;
 					}else if (network_locations.Substring(i,1) == "Z"){
-						extracted_z = extracted_network_data;
+						extracted_y = extracted_network_data;
 						extracted_network_data = string.Empty;
 					}else if (network_locations.Substring(i,1) == "#"){
-						extracted_value = extracted_network_data;
+						extracted_z = extracted_network_data;
 						extracted_network_data = string.Empty;
 						
 						int place;
@@ -787,19 +786,19 @@ public class Cross_Game_Controls : MonoBehaviour {
 						// An entry is only applied if the index is in range and all three numbers
 						// parse; bad entries are dropped and the fields cleared for the next one.
 						if (remote_location_of_puck != null &&
-						    int.TryParse(extracted_x, out place) &&
+						    int.TryParse(extracted_index, out place) &&
 						    place >= 0 && place < remote_location_of_puck.Length &&
-						    float.TryParse(extracted_y, out temp_x) &&
-						    float.TryParse(extracted_z, out temp_y) &&
-						    float.TryParse(extracted_value, out temp_z)){
+						    float.TryParse(extracted_x, out temp_x) &&
+						    float.TryParse(extracted_y, out temp_y) &&
+						    float.TryParse(extracted_z, out temp_z)){
 							
 							remote_location_of_puck[place] = new Vector3(temp_x, temp_y, temp_z);
 						}
 						
+						extracted_x = string.Empty;
 						extracted_y = string.Empty;
 						extracted_z = string.Empty;
-						extracted_value = string.Empty;
-						extracted_x = string.Empty;
+						extracted_index = string.Empty;
 					}else{
 						extracted_network_data = extracted_network_data + network_locations.Substring(i,1);
 					}
@@ -1355,7 +1354,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 						// return -1 and Substring throw.
 						string x_string = data_line.Substring(2,spacer - 2);
 						
-						string y_string = data_line.Substring(spacer + 3, data_line.Length - (spacer + 3));
+						string z_string = data_line.Substring(spacer + 3, data_line.Length - (spacer + 3));
 						
 						load_slider = (GameObject)Instantiate(Resources.Load("CrossBluePuck"));
 						load_slider.name = "BluePuck" + challenge_puck_counter.ToString();
@@ -1381,7 +1380,7 @@ public class Cross_Game_Controls : MonoBehaviour {
 						
 						load_slider.GetComponent<Cross_Slider_Controller>().challenge_mode = true;
 						load_slider.GetComponent<Cross_Slider_Controller>().challenge_x = float.Parse(x_string);
-						load_slider.GetComponent<Cross_Slider_Controller>().challenge_z = float.Parse(y_string);
+						load_slider.GetComponent<Cross_Slider_Controller>().challenge_z = float.Parse(z_string);
 						
 						sliders_in_play[challenge_puck_counter] = load_slider.GetComponent<Cross_Slider_Controller>();
 						

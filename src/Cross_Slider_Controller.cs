@@ -55,7 +55,7 @@ public class Cross_Slider_Controller : MonoBehaviour {
 	private Vector3 old_pos;
 	public int stop_counter = 0;
 	public bool debug_throw = false;
-	private float veritical_position = .849910f;
+	private float vertical_position = .849910f;
 	public bool arrow_control = true;
 	private float speed = 25500.0f;
 	private bool counter_finished = false;
@@ -106,10 +106,10 @@ public class Cross_Slider_Controller : MonoBehaviour {
 
 			// Each start point is the centre of its side's throw run; sides 1 and 3 swap width and
 			// depth because the run is turned.
-			throw_locations [0] = new Vector3 (corner0.x + run_width / 2, veritical_position, corner0.z + run_depth / 2);
-			throw_locations [1] = new Vector3 (corner1.x + run_depth / 2, veritical_position, corner1.z + run_width / 2);
-			throw_locations [2] = new Vector3 (corner2.x + run_width / 2, veritical_position, corner2.z + run_depth / 2);
-			throw_locations [3] = new Vector3 (corner3.x + run_depth / 2, veritical_position, corner3.z + run_width / 2);
+			throw_locations [0] = new Vector3 (corner0.x + run_width / 2, vertical_position, corner0.z + run_depth / 2);
+			throw_locations [1] = new Vector3 (corner1.x + run_depth / 2, vertical_position, corner1.z + run_width / 2);
+			throw_locations [2] = new Vector3 (corner2.x + run_width / 2, vertical_position, corner2.z + run_depth / 2);
+			throw_locations [3] = new Vector3 (corner3.x + run_depth / 2, vertical_position, corner3.z + run_width / 2);
 
 		} else if (shuffle_game) {
 
@@ -119,7 +119,7 @@ public class Cross_Slider_Controller : MonoBehaviour {
 
 			// Start is centred across the run and a seventh of the way along it, e.g. z = -6.8516
 			// + 2.8906/7 ≈ -6.4387.
-			throw_locations [0] = new Vector3 (corner0.x + run_width / 2, veritical_position, corner0.z + run_depth / 7);
+			throw_locations [0] = new Vector3 (corner0.x + run_width / 2, vertical_position, corner0.z + run_depth / 7);
 
 		} else if (angle_game) {
 
@@ -127,7 +127,7 @@ public class Cross_Slider_Controller : MonoBehaviour {
 			run_width = 0.8679924f;
 			run_depth = 	0.8298001f;
 
-			throw_locations [0] = new Vector3 (38.990f, veritical_position, -6.886772f);
+			throw_locations [0] = new Vector3 (38.990f, vertical_position, -6.886772f);
 
 		} else if (bounce_game) {
 
@@ -135,7 +135,7 @@ public class Cross_Slider_Controller : MonoBehaviour {
 			run_width = 1.5239983f;
 			run_depth = 2.8906002f;
 
-			throw_locations [0] = new Vector3 (corner0.x + run_width / 2, veritical_position, corner0.z + run_depth / 7);
+			throw_locations [0] = new Vector3 (corner0.x + run_width / 2, vertical_position, corner0.z + run_depth / 7);
 
 		}
 
@@ -156,7 +156,7 @@ public class Cross_Slider_Controller : MonoBehaviour {
 
 			}
 		} else {
-			transform.position = new Vector3 (challenge_x, veritical_position, challenge_z);
+			transform.position = new Vector3 (challenge_x, vertical_position, challenge_z);
 			active_counter = false;
 			puppet_mode = false;
 
@@ -836,28 +836,28 @@ public class Cross_Slider_Controller : MonoBehaviour {
 			}
 
 			// Force is applied along the throw axis of the chosen side, toward the target.
-			Vector3 end_shot = Vector3.zero; 
+			Vector3 throw_force = Vector3.zero; 
 			
 			switch (current_location) {
 			case 0:
 				
-				end_shot = new Vector3 (0, 0, very_random);
+				throw_force = new Vector3 (0, 0, very_random);
 				break;
 			case 1:
-				end_shot = new Vector3 (very_random * -1, 0, 0);
+				throw_force = new Vector3 (very_random * -1, 0, 0);
 				break;
 			case 2:
 				
-				end_shot = new Vector3 (0, 0, -1f * very_random);
+				throw_force = new Vector3 (0, 0, -1f * very_random);
 				break;
 			case 3:
-				end_shot = new Vector3 (very_random, 0, 0);
+				throw_force = new Vector3 (very_random, 0, 0);
 				break;
 			}
 			
 			
 			
-			gameObject.GetComponent<Rigidbody>().AddForce(end_shot);
+			gameObject.GetComponent<Rigidbody>().AddForce(throw_force);
 			puck_timer = 0; 
 			already_moved = true;
 

@@ -326,17 +326,17 @@ public class DutchPuck_Controller : MonoBehaviour {
 				float aProgress = value / dynamic_pilot_in_max;	// normalize
 				total_speed = Mathf.Lerp(dynamic_pilot_out_min, dynamic_pilot_out_max, aProgress);
 				
-				Vector3 force_west = end_shot - begin_shot;
+				Vector3 throw_vector = end_shot - begin_shot;
 				
 				// A throw counts only when it is fast enough, actually travels, ends in the lower
 				// half of the screen, is the first throw and moves towards positive z, down the
 				// board.
-				if (total_speed > 300 && z_distance > 0.5f && touch_location.y < (Screen.height / 2f) && has_been_throw != true && force_west.z > 0) {
+				if (total_speed > 300 && z_distance > 0.5f && touch_location.y < (Screen.height / 2f) && has_been_throw != true && throw_vector.z > 0) {
 				
 					// Propel puck LESS force if moving slower
-					force_west = force_west.normalized * total_speed;
+					throw_vector = throw_vector.normalized * total_speed;
 					
-					this_rigid_body.AddForce (force_west);
+					this_rigid_body.AddForce (throw_vector);
 					has_been_throw = true;
 					
 				}

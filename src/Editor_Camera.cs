@@ -183,16 +183,16 @@ public class Editor_Camera : MonoBehaviour {
 				Debug.Log (fn+" already exists.");
 				fn=fn+Random.Range(9999,99999).ToString();
 			}
-			StreamWriter sr = File.CreateText(fn);
+			StreamWriter writer = File.CreateText(fn);
 			for(int i=0;i<pucks.Count;i++){
 				if(pucks[i]!=null){
 					float x=pucks[i].transform.position.x;
 					float z=pucks[i].transform.position.z;
 					string write_string="X:"+x.ToString()+"|Z:"+z.ToString();
-					sr.WriteLine(write_string);
+					writer.WriteLine(write_string);
 				}
 			}
-			sr.Close();
+			writer.Close();
 		}
 	}
 

@@ -64,8 +64,8 @@ public class Exclaim_Back_Script : MonoBehaviour {
 
 
 			our_canvas.enabled=true;
-			float xy=background_scale.x;
-			float yy=background_scale.y;
+			float size_x=background_scale.x;
+			float size_y=background_scale.y;
 			if(stretch_x||stretch_y){
 				if(stretch_fraction<1f){
 					// At stretch_speed 0.01 the stretch takes 100 seconds, so the inspector value
@@ -73,15 +73,15 @@ public class Exclaim_Back_Script : MonoBehaviour {
 					stretch_fraction+=stretch_speed*Time.deltaTime;
 				}
 				if(stretch_x){
-					xy=Mathf.Lerp(0f,background_scale.x,stretch_fraction);
+					size_x=Mathf.Lerp(0f,background_scale.x,stretch_fraction);
 				}
 				if(stretch_y){
-					yy=Mathf.Lerp(0f,background_scale.y,stretch_fraction);
+					size_y=Mathf.Lerp(0f,background_scale.y,stretch_fraction);
 				}
 
 				// Bounce offsets are added on top of the stretched size, so the scale overshoots
 				// and then settles back.
-				rt.localScale=new Vector3(xy+bounceyx,yy+bounceyy,1f);
+				rt.localScale=new Vector3(size_x+bounceyx,size_y+bounceyy,1f);
 				if(stretch_fraction>=1f){
 					if(bounce){
 						if(bounce_direction){

@@ -255,14 +255,14 @@ public class Network_Game_Controls : MonoBehaviour {
 	/// </summary>
 	private void Calculate_Current_Score()
 	{
-		int trans_score = 0;
+		int puck_score = 0;
 		red_score = 0;
 		blue_score = 0;
 		for (int count = 0; count < count_index; count ++)
 		{
-			trans_score = Calculate_Puck_Score(count);
+			puck_score = Calculate_Puck_Score(count);
 			//there is a score, so fill it in the possible list
-			if(trans_score != -1)
+			if(puck_score != -1)
 			{
 				distance[count] = Calculate_Puck_Distance(count);
 				sort_distance[count] = Calculate_Puck_Distance(count);
