@@ -42,8 +42,6 @@ public class Challenge_Selection : MonoBehaviour {
 	
 	CrossBoard_Loader cross_load;
 
-	static Dictionary<string, int> bi;
-
 	void Start() {
 
 		rotating_icon = Resources.LoadAll<Sprite>("Graphics/RotatingPuck/IconwithDot");	
