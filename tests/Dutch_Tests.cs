@@ -71,7 +71,7 @@ public class Dutch_Tests : Game_Test
 	[Fact]
 	public void Sjoelen_challenge_passed_unlocks_it_and_retry_plays_it_again()
 	{
-		Dutchboard_Game_Controls game = Start_Challenge("4");
+		Start_Challenge("4");
 		ApplicationModel.online_mode_enabled = true;
 		General_YesNo_Dialog result = Result();
 		Assert.Equal("Congratulations! You passed the challenge!", result.message);
