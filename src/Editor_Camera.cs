@@ -225,19 +225,19 @@ public class Editor_Camera : MonoBehaviour {
 	/// with these lookups.
 	/// </summary>
 	private void Clear_Boards(){
-		GameObject tmp1=GameObject.Find("CrossboardRoom");
-		if(tmp1!=null){
-			Destroy(tmp1.gameObject);
+		GameObject crossboardroom=GameObject.Find("CrossboardRoom");
+		if(crossboardroom!=null){
+			Destroy(crossboardroom.gameObject);
 		}
 
-		GameObject tmp2=GameObject.Find("AngleBoardRoom");
-		if(tmp2!=null){
-			Destroy(tmp2.gameObject);
+		GameObject angleboardroom=GameObject.Find("AngleBoardRoom");
+		if(angleboardroom!=null){
+			Destroy(angleboardroom.gameObject);
 		}
 
-		GameObject tmp3=GameObject.Find("ShuffleboardRoom");
-		if(tmp3!=null){
-			Destroy(tmp3.gameObject);
+		GameObject shuffleboardroom=GameObject.Find("ShuffleboardRoom");
+		if(shuffleboardroom!=null){
+			Destroy(shuffleboardroom.gameObject);
 		}
 
 	}

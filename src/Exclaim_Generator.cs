@@ -34,7 +34,7 @@ public class Exclaim_Generator : MonoBehaviour {
 	private float center_y;
 	public float[] fraction;
 	private bool start_flag;
-	private Produce_Render pr;
+	private Produce_Render render_cam;
 	public float fraction_increase=0.5f;
 	private float run_timer;
 	private bool screen_grab_once;
@@ -59,7 +59,7 @@ public class Exclaim_Generator : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		pr=GameObject.Find("Main Camera").GetComponent<Produce_Render>();
+		render_cam=GameObject.Find("Main Camera").GetComponent<Produce_Render>();
 		exclaim_place=gameObject.GetComponentInChildren<Canvas>().gameObject;
 		exclaim_place.AddComponent<UnityEngine.UI.ReferenceResolution>();
 		exclaim_place.GetComponent<Canvas>().worldCamera=Camera.main;

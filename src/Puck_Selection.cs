@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Puck_Selection : MonoBehaviour 
 {
-	private Main_Menu_Controls mm;
+	private Main_Menu_Controls main_menu;
 	public bool select_opp;
 	public Texture2D[] puck_skins;
 	public Sprite[] puck_skins_sprites;
@@ -18,7 +18,7 @@ public class Puck_Selection : MonoBehaviour
 	
 	void Start()
 	{
-		mm=GameObject.Find("MainMenuControls").GetComponent<Main_Menu_Controls>();
+		main_menu=GameObject.Find("MainMenuControls").GetComponent<Main_Menu_Controls>();
 		
 		panel=GameObject.Find("PuckSelection");
 		
@@ -155,7 +155,7 @@ public class Puck_Selection : MonoBehaviour
 		
 		Button exit_game=GameObject.Find("Puck_Selection_Quit").GetComponent<Button>();
 		
-		exit_game.onClick.AddListener(()=> mm.Close_Puck_Select());
+		exit_game.onClick.AddListener(()=> main_menu.Close_Puck_Select());
 			
 	}
 	
