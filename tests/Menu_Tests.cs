@@ -87,13 +87,17 @@ public class Menu_Flow_Tests : Game_Test
 	}
 
 	[Fact]
-	public void Refused_sign_in_keeps_achievements_and_leaderboards_off_and_ads_refresh_every_twenty_seconds()
+	public void Sign_in_turns_achievements_and_leaderboards_on_a_refusal_keeps_them_off_and_ads_refresh_every_twenty_seconds()
 	{
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		Main_Menu_Controls menu = Open_Menu();
-
-		// The sign-in stand-in refuses, so online mode stays off.
+		Open_Menu();
 		Assert.True(GooglePlayGames.PlayGamesPlatform.activated);
+		Assert.True(ApplicationModel.online_mode_enabled);
+		Assert.True(Find<UnityEngine.UI.Button>("Achievements").interactable);
+		Assert.True(Find<UnityEngine.UI.Button>("Leaderboards").interactable);
+
+		Social.sign_in_succeeds = false;
+		Main_Menu_Controls menu = Open_Menu();
 		Assert.False(ApplicationModel.online_mode_enabled);
 		Assert.False(Find<UnityEngine.UI.Button>("Achievements").interactable);
 		Assert.False(Find<UnityEngine.UI.Button>("Leaderboards").interactable);

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Social API (sign-in, achievements, leaderboards). There is no sign-in
-// service here: Authenticate calls back false; reports are kept so a run can read them, and call
-// back false; the UI calls do nothing.
+// service here: Authenticate calls back sign_in_succeeds, true unless a test sets it false; reports
+// are kept so a run can read them, and call back false; the UI calls do nothing.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -12,6 +12,7 @@ namespace UnityEngine
 		public static List<(string id, double progress)> progress_reported = new List<(string, double)>();
 		public static List<(string board, long score)> scores_reported = new List<(string, long)>();
 		public static ILocalUser localUser { get; } = new LocalUser();
+		public static bool sign_in_succeeds = true;
 
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
@@ -32,11 +33,12 @@ namespace UnityEngine
 		{
 			progress_reported.Clear();
 			scores_reported.Clear();
+			sign_in_succeeds = true;
 		}
 
 		class LocalUser : ILocalUser
 		{
-			public void Authenticate(Action<bool> callback) { callback(false); }
+			public void Authenticate(Action<bool> callback) { callback(sign_in_succeeds); }
 		}
 	}
 }
